@@ -126,6 +126,10 @@ namespace TrayIntegracao.Modelo
             Grupos,
             [XmlEnum]
             Todos,
+            [XmlEnum]
+            Api,
+            [XmlEnum]
+            Detalhado,
         }
 
         [XmlElement]

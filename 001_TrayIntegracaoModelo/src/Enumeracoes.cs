@@ -22,13 +22,15 @@ namespace TrayIntegracao.Modelo
     public enum EnumTipoConversao
     {
         Divisor,
-        Multiplicador
+        Multiplicador,
+        NaoConverter
     }
 
     public enum EnumTipoVariacao
     {
         Informada,
-        PorEstoqueDoLote
+        PorEstoqueDoLote,
+        Normal
     }
 
     public enum TipoBanco
@@ -65,7 +67,15 @@ namespace TrayIntegracao.Modelo
     {
         Todos,
         Leitura,
-        Gravacao
+        Gravacao,
+        Inclusao,
+        Alteracao,
+        Exclusao,
+        Consulta,
+        Atualizacao,
+        Importacao,
+        Processing,
+        SalvarOperacao
     }
     public enum EnumTipoOpcoesProduto
     {
@@ -89,6 +99,12 @@ namespace TrayIntegracao.Modelo
         NumFabricante,
         NumOriginal,
         Componente,
-        IdProdutoSite
+        IdProdutoSite,
+        Normal,
+        OutroPadrao,
+        Todos,
+        IxviniaOuSite,
+        SomenteNumFabricante,
+        SomenteIdProdutoSite
     }
 }

@@ -4,6 +4,7 @@ using System.Data;
 using System.Linq;
 using System.Text;
 using TrayIntegracao.Modelo;
+using DTO = TrayIntegracao.Modelo.DTO;
 
 namespace TrayIntegracao.Repositorio
 {
@@ -25,7 +26,7 @@ namespace TrayIntegracao.Repositorio
         /// The SQL executor is built from the same Banco settings, so engine checks on
         /// Banco.TipoServidor and the executor always refer to the same database.
         /// </summary>
-        public RepositorioProduto(Banco config, ConfiguracaoGeral configuracaoGeral) : base(config, configuracaoGeral, ExecutorSql.FabricaDataBaseManager.NovoDataBaseManager(config)) { }
+        public RepositorioProduto(Banco config, ConfiguracaoGeral configuracaoGeral) : base(config, configuracaoGeral, Repositorio.ExecutorSql.FabricaDataBaseManager.NovoDataBaseManager(config)) { }
         #endregion
 
         #region Métodos Públicos
@@ -49,27 +50,27 @@ namespace TrayIntegracao.Repositorio
                 switch (tipoSelect)
                 {
                     case EnumTipoSelectProduto.Estoque:
-                    case EnumTipoSelectProduto.CodigoEspecifico:
+                    case EnumTipoSelectProduto.Codigo:
                         sql.AppendLine("Where Codigo = @Codigo");
                         break;
 
-                    case EnumTipoSelectProduto.RefFabricante:
+                    case EnumTipoSelectProduto.NumFabricante:
                         // Dots are stripped only from the stored reference, so the caller must
                         // pass the code without dots: stored "12.345.6" matches "123456".
                         sql.AppendLine("Where Replace(NumFabricante, '.', '') = @Codigo");
                         break;
 
-                    case EnumTipoSelectProduto.RefOriginal:
+                    case EnumTipoSelectProduto.NumOriginal:
                         sql.AppendLine("Where Replace(NumOriginal, '.', '') = @Codigo");
                         break;
 
                     case EnumTipoSelectProduto.Normal:
-                    case EnumTipoSelectProduto.Preco:
+                    case EnumTipoSelectProduto.ListaPreco:
                     case EnumTipoSelectProduto.OutroPadrao:
                     case EnumTipoSelectProduto.Todos:
                         break;
 
-                    case EnumTipoSelectProduto.PorIdSite:
+                    case EnumTipoSelectProduto.IdProdutoSite:
                         sql.AppendLine("Where IdProdutoSite = @Codigo");
                         break;
                 }
@@ -77,9 +78,9 @@ namespace TrayIntegracao.Repositorio
                 Dictionary<string, Object> parans = new Dictionary<string, object>();
                 DataTable dt;
 
-                // For CodigoEspecifico the code is bound as an integer; text that does not parse
+                // For Codigo the code is bound as an integer; text that does not parse
                 // becomes 0 and matches nothing. The other modes bind the raw string.
-                if (tipoSelect == EnumTipoSelectProduto.CodigoEspecifico)
+                if (tipoSelect == EnumTipoSelectProduto.Codigo)
                 {
                     int cod;
                     int.TryParse(codigo, out cod);
@@ -1323,7 +1324,7 @@ namespace TrayIntegracao.Repositorio
             {
                 string msg = "Erro ao obter registros pendentes de atualização: " + ex.Message;
 
-                LogIntegracao log = new LogIntegracao() { Operacao = EnumTipoOperacao.Obter, Observacoes = msg, Tabela = "Produtos" };
+                LogIntegracao log = new LogIntegracao() { Operacao = EnumTipoOperacao.Consulta, Observacoes = msg, Tabela = "Produtos" };
                 RegistrarLog(log);
                 throw new ApplicationException("Erro ao obter registros pendentes de atualização: " + ex.Message);
             }
@@ -1378,10 +1379,10 @@ namespace TrayIntegracao.Repositorio
 
         /// <summary>
         /// Loads one product by code. A non-numeric code becomes 0, which matches nothing in
-        /// CodigoEspecifico mode and returns null. The product must have an active anuncio on the
+        /// Codigo mode and returns null. The product must have an active anuncio on the
         /// platform, or no row comes back.
         /// </summary>
-        public Produto ObterProdutoNovo(string codigo, EnumTipoSelectProduto tipoSelect = EnumTipoSelectProduto.CodigoEspecifico)
+        public Produto ObterProdutoNovo(string codigo, EnumTipoSelectProduto tipoSelect = EnumTipoSelectProduto.Codigo)
         {
             Dictionary<string, Object> parans = new Dictionary<string, object>();
             int cod;
@@ -1936,9 +1937,9 @@ namespace TrayIntegracao.Repositorio
             strSql.AppendLine("Declare @TabTemp Table(CodProduto int, Origem varchar(10), DataCriacao DateTime); ");
             strSql.AppendLine("");
 
-            // CodigoEspecifico requires codigoEspecifico to be set; .Value on a null throws
+            // Codigo requires codigoEspecifico to be set; .Value on a null throws
             // InvalidOperationException.
-            if (tipoSelect == EnumTipoSelectProduto.CodigoEspecifico)
+            if (tipoSelect == EnumTipoSelectProduto.Codigo)
             {
                 strSql.AppendLine("Insert into @TabTemp(CodProduto, Origem, DataCriacao) ");
                 strSql.AppendLine(string.Format("   Values ({0}, 'Codigo', null) ", codigoEspecifico.Value));

@@ -92,7 +92,7 @@ namespace TrayIntegracao.WebService
                     {
                         Observacoes = pedidos,
                         Chave = string.Format("{0}|{1}", pagina, status),
-                        Operacao = EnumTipoOperacao.Consultar,
+                        Operacao = EnumTipoOperacao.Consulta,
                         Tabela = "Pedidos"
                     };
                     // The raw body is logged before parsing, so a reply that fails to deserialize
@@ -118,7 +118,7 @@ namespace TrayIntegracao.WebService
                 var log = new LogIntegracao
                 {
                     Tabela = "Order",
-                    Operacao = EnumTipoOperacao.Consultar,
+                    Operacao = EnumTipoOperacao.Consulta,
                     Chave = String.Empty,
                     Observacoes = "Erro ao obter Pedidos da Plataforma: " + msgRetorno
                 };
@@ -139,7 +139,7 @@ namespace TrayIntegracao.WebService
                     var log = new LogIntegracao
                     {
                         Tabela = "Order",
-                        Operacao = EnumTipoOperacao.Consultar,
+                        Operacao = EnumTipoOperacao.Consulta,
                         Chave = String.Empty,
                         Observacoes = erroRetorno
                     };
@@ -215,7 +215,7 @@ namespace TrayIntegracao.WebService
                 var log = new LogIntegracao
                 {
                     Tabela = "Order",
-                    Operacao = EnumTipoOperacao.Consultar,
+                    Operacao = EnumTipoOperacao.Consulta,
                     Chave = _idPedido,
                     Observacoes = msgRetorno
                 };
@@ -238,7 +238,7 @@ namespace TrayIntegracao.WebService
                     var log = new LogIntegracao
                     {
                         Tabela = "Order",
-                        Operacao = EnumTipoOperacao.Consultar,
+                        Operacao = EnumTipoOperacao.Consulta,
                         Chave = _idPedido,
                         Observacoes = erroRetorno
                     };
@@ -263,7 +263,7 @@ namespace TrayIntegracao.WebService
             try
             {
                 //verificar se o access token é válido
-                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.NaoAmizarNaoTrocar;
+                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.Valida;
                 // A missing or empty access token forces a new key pair. An expired access token
                 // is refreshed while the refresh token is still valid, and a new pair is generated
                 // otherwise. In every other case the current token is reused as is.
@@ -353,7 +353,7 @@ namespace TrayIntegracao.WebService
 
                             var log = new LogIntegracao()
                             {
-                                Operacao = EnumTipoOperacao.Alterar,
+                                Operacao = EnumTipoOperacao.Alteracao,
                                 Tabela = "Order",
                                 Chave = _dadosPedido.id,
                                 Observacoes = msgLog
@@ -368,7 +368,7 @@ namespace TrayIntegracao.WebService
                         {
                             var log = new LogIntegracao()
                             {
-                                Operacao = EnumTipoOperacao.Alterar,
+                                Operacao = EnumTipoOperacao.Alteracao,
                                 Tabela = "Order",
                                 Chave = _dadosPedido.id,
                                 Observacoes = "Atualização de status do pedido Site No " + _dadosPedido.id + " na loja virtual. " +
@@ -391,7 +391,7 @@ namespace TrayIntegracao.WebService
                     OnLog?.Invoke(msgRetorno);
                     var log = new LogIntegracao()
                     {
-                        Operacao = EnumTipoOperacao.Alterar,
+                        Operacao = EnumTipoOperacao.Alteracao,
                         Tabela = "Order",
                         Chave = _dadosPedido.id,
                         Observacoes = msgLog
@@ -410,7 +410,7 @@ namespace TrayIntegracao.WebService
                     string msgRetorno = gravadorLog.GravarLog(msgLog);
                     var log = new LogIntegracao()
                     {
-                        Operacao = EnumTipoOperacao.Alterar,
+                        Operacao = EnumTipoOperacao.Alteracao,
                         Tabela = "Order",
                         Chave = _dadosPedido.id,
                         Observacoes = msgLog
@@ -434,7 +434,7 @@ namespace TrayIntegracao.WebService
             try
             {
                 //verificar se o access token é válido
-                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.NaoAmizarNaoTrocar;
+                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.Valida;
                 if (configGeral.ChaveAcesso == null || string.IsNullOrEmpty(configGeral.ChaveAcesso.Access_Token))
                     gerarNovaChave = EnumTipoGeracaoChaveAcesso.Gerar;
                 else
@@ -507,7 +507,7 @@ namespace TrayIntegracao.WebService
 
                             var log = new LogIntegracao()
                             {
-                                Operacao = EnumTipoOperacao.Alterar,
+                                Operacao = EnumTipoOperacao.Alteracao,
                                 Tabela = "Order",
                                 Chave = _idPedido,
                                 Observacoes = msgLog
@@ -527,7 +527,7 @@ namespace TrayIntegracao.WebService
                     // and the method returns false.
                     var log = new LogIntegracao()
                     {
-                        Operacao = EnumTipoOperacao.Alterar,
+                        Operacao = EnumTipoOperacao.Alteracao,
                         Tabela = "Order",
                         Chave = _idPedido,
                         Observacoes = "Problema não identificado na atualização de status do Pedido Tray: " + _idPedido + " no site"
@@ -546,7 +546,7 @@ namespace TrayIntegracao.WebService
                     OnLog?.Invoke(msgRetorno);
                     var log = new LogIntegracao()
                     {
-                        Operacao = EnumTipoOperacao.Alterar,
+                        Operacao = EnumTipoOperacao.Alteracao,
                         Tabela = "Order",
                         Chave = _idPedido,
                         Observacoes = msgLog
@@ -562,7 +562,7 @@ namespace TrayIntegracao.WebService
                 string msgRetorno = gravadorLog.GravarLog(msgLog);
                 var log = new LogIntegracao()
                 {
-                    Operacao = EnumTipoOperacao.Alterar,
+                    Operacao = EnumTipoOperacao.Alteracao,
                     Tabela = "Order",
                     Chave = _idPedido,
                     Observacoes = msgLog
@@ -583,7 +583,7 @@ namespace TrayIntegracao.WebService
             try
             {
                 //verificar se o access token é válido
-                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.NaoAmizarNaoTrocar;
+                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.Valida;
                 if (configGeral.ChaveAcesso == null || string.IsNullOrEmpty(configGeral.ChaveAcesso.Access_Token))
                     gerarNovaChave = EnumTipoGeracaoChaveAcesso.Gerar;
                 else
@@ -664,7 +664,7 @@ namespace TrayIntegracao.WebService
 
                             var log = new LogIntegracao()
                             {
-                                Operacao = EnumTipoOperacao.Alterar,
+                                Operacao = EnumTipoOperacao.Alteracao,
                                 Tabela = "Order",
                                 Chave = _order.id,
                                 Observacoes = msgLog
@@ -682,7 +682,7 @@ namespace TrayIntegracao.WebService
                 string msgRetorno = gravadorLog.GravarLog(msgLog);
                 var log = new LogIntegracao()
                 {
-                    Operacao = EnumTipoOperacao.Alterar,
+                    Operacao = EnumTipoOperacao.Alteracao,
                     Tabela = "PedidosLojaVirtual",
                     Chave = _order.id,
                     Observacoes = msgLog
@@ -702,7 +702,7 @@ namespace TrayIntegracao.WebService
             try
             {
                 //verificar se o access token é válido
-                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.NaoAmizarNaoTrocar;
+                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.Valida;
                 if (configGeral.ChaveAcesso == null || string.IsNullOrEmpty(configGeral.ChaveAcesso.Access_Token))
                     gerarNovaChave = EnumTipoGeracaoChaveAcesso.Gerar;
                 else
@@ -805,7 +805,7 @@ namespace TrayIntegracao.WebService
             try
             {
                 //verificar se o access token é válido
-                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.NaoAmizarNaoTrocar;
+                EnumTipoGeracaoChaveAcesso gerarNovaChave = EnumTipoGeracaoChaveAcesso.Valida;
                 if (configGeral.ChaveAcesso == null || string.IsNullOrEmpty(configGeral.ChaveAcesso.Access_Token))
                     gerarNovaChave = EnumTipoGeracaoChaveAcesso.Gerar;
                 else
@@ -931,7 +931,7 @@ namespace TrayIntegracao.WebService
 
                             var log = new LogIntegracao()
                             {
-                                Operacao = EnumTipoOperacao.Alterar,
+                                Operacao = EnumTipoOperacao.Alteracao,
                                 Tabela = "Order",
                                 Chave = nota.Pedido_Id,
                                 Observacoes = msgLog
@@ -972,7 +972,7 @@ namespace TrayIntegracao.WebService
                     {
 
                         Tabela = "Order",
-                        Operacao = EnumTipoOperacao.Alterar,
+                        Operacao = EnumTipoOperacao.Alteracao,
                         Chave = nota.Pedido_Id,
                         Observacoes = msgLog
                     };
@@ -996,7 +996,7 @@ namespace TrayIntegracao.WebService
                 var log = new LogIntegracao
                 {
                     Tabela = "Order",
-                    Operacao = EnumTipoOperacao.Alterar,
+                    Operacao = EnumTipoOperacao.Alteracao,
                     Chave = nota.Pedido_Id,
                     Observacoes = msgLog
                 };

@@ -206,7 +206,7 @@ namespace TrayIntegracao.WebService
                 string url = configGeral.URLApi + "/products/?" + strParams;
                 var msgLog = $"Inclusão do Produto: {produto.Codigo} - IdSite: {produto.IdSite}" +
                              $" - {produto.Descricao} - Preço: {produto.PrecoVenda:C2}";
-                GravadorLista.GravarLista(msgLog, TipoLista.ListaGeral);
+                GravadorLista.GravarLista(msgLog, TipoLista.Cadastral);
                 string str = MontarJsonProduto(produto);
                 //Grava o log dos Produtos que devem ser enviados para a Loja Virtual
                 if (TrayIntegracao.Modelo.DTO.ConfigDebug.Fl_Debug)
@@ -294,7 +294,7 @@ namespace TrayIntegracao.WebService
                 string url = configGeral.URLApi + "/products/" + produto.IdSite + "?" + strParams;
                 var msgLog = $"Atualização do Produto: {produto.Codigo} - IdSite: {produto.IdSite} - " +
                              $"{produto.Descricao} - Preço: {produto.PrecoVenda:C2}";
-                GravadorLista.GravarLista(msgLog, TipoLista.ListaGeral);
+                GravadorLista.GravarLista(msgLog, TipoLista.Cadastral);
                 string str = MontarJsonProduto(produto);
                 //Grava o Log dos produtos que precisam ser atualizados
                 if (TrayIntegracao.Modelo.DTO.ConfigDebug.Fl_Debug) 
@@ -384,7 +384,7 @@ namespace TrayIntegracao.WebService
                 string url = configGeral.URLApi + "/products/" + produto.IdSite + "?" + strParams;
                 var msgLog = $"Atualização de preço do produto: {produto.Codigo} - IdSite: {produto.IdSite} - " +
                              $"{produto.Descricao} - Preço: {produto.PrecoVenda:C2}";
-                GravadorLista.GravarLista(msgLog, TipoLista.ListaGeral);
+                GravadorLista.GravarLista(msgLog, TipoLista.Cadastral);
                 string str = MontarJsonPreco(produto);
                 //Caso esteja depurando, grava o log da mudança de preço do produto que precisa ser atualizado
                 if (TrayIntegracao.Modelo.DTO.ConfigDebug.Fl_Debug) 
@@ -468,7 +468,7 @@ namespace TrayIntegracao.WebService
                 string url = configGeral.URLApi + "/products/" + produto.IdSite + "?" + strParams;
                 var msgLog = $"Atualizando Estoque do Produto: {produto.Codigo} - IdSite: {produto.IdSite}  - " +
                              $"{produto.Descricao} - Estoque: {produto.QuantidadeEstoque}";
-                GravadorLista.GravarLista(msgLog, TipoLista.ListaEstoque);
+                GravadorLista.GravarLista(msgLog, TipoLista.Estoque);
                 string str = MontarJsonEstoque(produto);
                 var resultado = MetodoPutDaAPI(url, str, false);
                 var produtoResult = ObterObjetoJSON<Dictionary<string, object>>(resultado);
@@ -502,7 +502,7 @@ namespace TrayIntegracao.WebService
                 // Same "N2" rewrite as the product price. 1234.5 becomes "1234.50".
                 string precoPromo = item.PrecoPromocao.ToString("N2").Replace(".", "").Replace(",", ".");
                 var msgLog = $"Produto: {item.IdSite} - {item.Descricao} - Preço: {item.PrecoPromocao}";
-                GravadorLista.GravarLista(msgLog, TipoLista.ListaPromocao);
+                GravadorLista.GravarLista(msgLog, TipoLista.Promocao);
                 string str = "{ \"Product\" : {";
                 str = str + "\"promotional_price\": \"" + precoPromo + "\",";
                 // The promotion dates always come from the configuration, never from the item.

@@ -265,7 +265,7 @@ namespace TrayIntegracao.Repositorio.ExecutorSql
 		/// </summary>
 		public bool TestaConexao(string StrConexao, TipoBanco tipoBanco)
 		{
-			if (tipoBanco == TipoBanco.SQLServer)
+			if (tipoBanco == TipoBanco.SqlServer)
 			{
 				try
 				{

@@ -11,7 +11,7 @@ namespace TrayIntegracao.Repositorio.ExecutorSql
 			// A null banco throws NullReferenceException here.
 			switch (banco.TipoServidor)
 			{
-				case TipoBanco.SQLServer:
+				case TipoBanco.SqlServer:
 					nDataBaseManager = new DatabaseManagerSqlServer { ConnectionString = banco.ConnectionString };
 					break;
 				case TipoBanco.Firebird:

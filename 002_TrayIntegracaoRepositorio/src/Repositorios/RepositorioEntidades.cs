@@ -1180,7 +1180,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 {
                     Chave = nomeCid + "-" + ufCid,
                     Tabela = "Cidades",
-                    Operacao = EnumTipoOperacao.Modificacao,
+                    Operacao = EnumTipoOperacao.Alteracao,
                     Observacoes = "Erro ao buscar código da cidade: " + ex.Message
                 };
                 RegistrarLog(log);

@@ -160,7 +160,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
 			}
 			catch (Exception ex)
 			{
-				var log = new LogIntegracao { Operacao = EnumTipoOperacao.Alterar, Observacoes = "Erro ao atualizar Codigo de Controle na Integracao: " + ex.Message, Chave = nota.IdRegistroIntegracao.ToString() };
+				var log = new LogIntegracao { Operacao = EnumTipoOperacao.Alteracao, Observacoes = "Erro ao atualizar Codigo de Controle na Integracao: " + ex.Message, Chave = nota.IdRegistroIntegracao.ToString() };
 				RegistrarLog(log);
 				throw new ApplicationException(log.Observacoes);
 			}
@@ -184,7 +184,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
 			catch (Exception ex)
 			{
 				var msg = "Erro ao atualizar Código de Rastreio na Integração: " + ex.Message;
-				var log = new LogIntegracao { Chave = idRegistro.ToString(), Observacoes = msg, Operacao = EnumTipoOperacao.Alterar };
+				var log = new LogIntegracao { Chave = idRegistro.ToString(), Observacoes = msg, Operacao = EnumTipoOperacao.Alteracao };
 				RegistrarLog(log);
 				// Unlike the other writers, this one logs the failure and returns false instead of
 				// throwing.

@@ -58,11 +58,10 @@ namespace TrayIntegracao.Repositorio.Repositorios
             {
                 int tipoMovimento;
                 // Sale: type 2, flag from codTipoEstoque (0 gives 1, 1 or 2 give 0, 3 gives -1).
-                // Consignment: type 0, flag 0. Demo: type 0, flag -2. Any other order type throws
-                // before anything is inserted.
+                // Pending order: type 0, flag 0. Quote: type 0, flag -2.
                 switch (pedido.TipoPedido)
                 {
-                    case PedidoIxvinia.TipoPedidoEnum.Venda:
+                    case PedidoIxvinia.TipoPedidoEnum.Pedido:
                         tipoMovimento = 2;
                         switch (codTipoEstoque)
                         {
@@ -81,11 +80,11 @@ namespace TrayIntegracao.Repositorio.Repositorios
                                 break;
                         }
                         break;
-                    case PedidoIxvinia.TipoPedidoEnum.Consignacao:
+                    case PedidoIxvinia.TipoPedidoEnum.Pendencia:
                         tipoMovimento = 0;
                         flagMovEstoque = 0;
                         break;
-                    case PedidoIxvinia.TipoPedidoEnum.Demonstracao:
+                    case PedidoIxvinia.TipoPedidoEnum.Cotação:
                         tipoMovimento = 0;
                         flagMovEstoque = -2;
                         break;
@@ -207,7 +206,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 // Same type and flag mapping as IncluirMovEstoque; an unknown order type throws.
                 switch (pedido.TipoPedido)
                 {
-                    case PedidoIxvinia.TipoPedidoEnum.Venda:
+                    case PedidoIxvinia.TipoPedidoEnum.Pedido:
                         tipoMovimento = 2;
                         switch (codTipoEstoque)
                         {
@@ -225,11 +224,11 @@ namespace TrayIntegracao.Repositorio.Repositorios
                                 break;
                         }
                         break;
-                    case PedidoIxvinia.TipoPedidoEnum.Consignacao:
+                    case PedidoIxvinia.TipoPedidoEnum.Pendencia:
                         tipoMovimento = 0;
                         flagMovEstoque = 0;
                         break;
-                    case PedidoIxvinia.TipoPedidoEnum.Demonstracao:
+                    case PedidoIxvinia.TipoPedidoEnum.Cotação:
                         tipoMovimento = 0;
                         flagMovEstoque = -2;
                         break;

@@ -841,7 +841,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
 
         /// <summary>
         /// Null columns become 0, false or empty text, except three: EmbVenda defaults to 1,
-        /// TipoConversao to Multiplicar, and TipoVariacao to the enum value 0.
+        /// TipoConversao to Multiplicador, and TipoVariacao to the enum value 0.
         /// </summary>
         private ItemPedidoDto ObterDados(DataRow row)
         {
@@ -860,7 +860,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 FlagValidadeLote = row["FlagValidadeLote"] != DBNull.Value ? Convert.ToBoolean(row["FlagValidadeLote"]) : false,
                 UnidVenda = row["UnidVenda"] != DBNull.Value ? row["UnidVenda"].ToString() : string.Empty,
                 Unidade = row["Unidade"] != DBNull.Value ? row["Unidade"].ToString() : string.Empty,
-                TipoConversao = row["TipoConversao"] != DBNull.Value ? Geral.ObterTipoEnum<EnumTipoConversao>(row, "TipoConversao") : EnumTipoConversao.Multiplicar,
+                TipoConversao = row["TipoConversao"] != DBNull.Value ? Geral.ObterTipoEnum<EnumTipoConversao>(row, "TipoConversao") : EnumTipoConversao.Multiplicador,
                 FatorConversao = row["FatorConversao"] != DBNull.Value ? Convert.ToDecimal(row["FatorConversao"]) : 0,
                 TipoVariacao = (EnumTipoVariacao)(row["TipoVariacao"] != DBNull.Value ? (int)Geral.ObterTipoEnum<EnumTipoVariacao>(row, "TipoVariacao") : 0),
                 EmbVenda = row["EmbVenda"] != DBNull.Value ? Convert.ToDecimal(row["EmbVenda"]) : 1,
@@ -949,25 +949,25 @@ namespace TrayIntegracao.Repositorio.Repositorios
         }
 
         /// <summary>
-        /// Maps TipoPedidoGerado 0, 1 and 2 to Normal, Pronta and Consignacao; any other value
-        /// keeps Normal. Then each item is checked. The first product with TipoLote 1 whose
+        /// Maps TipoPedidoGerado 0, 1 and 2 to Pedido, Cotação and Pendencia; any other value
+        /// keeps Pedido. Then each item is checked. The first product with TipoLote 1 whose
         /// EstoqueAux is empty, or does not add up exactly to QuantPedida, turns the whole order
-        /// into Consignacao, whatever the configured type was. ListaItens must not be null.
+        /// into Pendencia, whatever the configured type was. ListaItens must not be null.
         /// </summary>
         public void SetTipoPedido(PedidoIxvinia pedidoIxvinia)
         {
-            PedidoIxvinia.TipoPedidoEnum tipoPedido = PedidoIxvinia.TipoPedidoEnum.Normal;
+            PedidoIxvinia.TipoPedidoEnum tipoPedido = PedidoIxvinia.TipoPedidoEnum.Pedido;
 
             switch (ConfiguracaoGeral.ConfigPedido.TipoPedidoGerado)
             {
                 case 0:
-                    tipoPedido = PedidoIxvinia.TipoPedidoEnum.Normal;
+                    tipoPedido = PedidoIxvinia.TipoPedidoEnum.Pedido;
                     break;
                 case 1:
-                    tipoPedido = PedidoIxvinia.TipoPedidoEnum.Pronta;
+                    tipoPedido = PedidoIxvinia.TipoPedidoEnum.Cotação;
                     break;
                 case 2:
-                    tipoPedido = PedidoIxvinia.TipoPedidoEnum.Consignacao;
+                    tipoPedido = PedidoIxvinia.TipoPedidoEnum.Pendencia;
                     break;
             }
 
@@ -984,17 +984,17 @@ namespace TrayIntegracao.Repositorio.Repositorios
 
                 // Every item's CodProduto must exist in Produtos, because the first row is read
                 // without checking the count. Example: QuantPedida 5 with EstoqueAux rows of 3 and
-                // 1 sums to 4, so the order becomes Consignacao.
+                // 1 sums to 4, so the order becomes Pendencia.
                 if (Convert.ToInt32(dt.Rows[0]["TipoLote"]) == 1)
                 {
                     if (item.EstoqueAux == null || item.EstoqueAux.Count == 0)
                     {
-                        pedidoIxvinia.SetTipoPedido(PedidoIxvinia.TipoPedidoEnum.Consignacao);
+                        pedidoIxvinia.SetTipoPedido(PedidoIxvinia.TipoPedidoEnum.Pendencia);
                         break;
                     }
                     else if (item.EstoqueAux.Sum(x => x.QuantAtendida) != item.QuantPedida)
                     {
-                        pedidoIxvinia.SetTipoPedido(PedidoIxvinia.TipoPedidoEnum.Consignacao);
+                        pedidoIxvinia.SetTipoPedido(PedidoIxvinia.TipoPedidoEnum.Pendencia);
                         break;
                     }
                 }

@@ -12,10 +12,11 @@ using TrayIntegracao.Modelo.JSON;
 using TrayIntegracao.Repositorio;
 using TrayIntegracao.Repositorio.Repositorios;
 using TrayIntegracao.WebService;
-using JSON = TrayIntegracao.Modelo.JSON;
 
 namespace TrayIntegracao.Processador
 {
+    using JSON = TrayIntegracao.Modelo.JSON;
+
     public class ProcessadorClientes
     {
         private readonly RepositorioEntidades repositorioEntidades;
@@ -120,7 +121,7 @@ namespace TrayIntegracao.Processador
         {
             try
             {
-                EnumTipoGeracaoChaveAcesso _tipoGeracao = EnumTipoGeracaoChaveAcesso.NaoGerar;
+                EnumTipoGeracaoChaveAcesso _tipoGeracao = EnumTipoGeracaoChaveAcesso.Valida;
                 // Token rule: with no token, generate one. With an expired access token and a
                 // refresh token still valid, refresh. With both expired, generate again. The new
                 // key is stored on ConfigGeral so later calls reuse it.
@@ -141,7 +142,7 @@ namespace TrayIntegracao.Processador
                 }
                 switch (_tipoGeracao)
                 {
-                    case EnumTipoGeracaoChaveAcesso.NaoGerar:
+                    case EnumTipoGeracaoChaveAcesso.Valida:
                         break;
                     case EnumTipoGeracaoChaveAcesso.Atualizar:
                         ConfigGeral.ChaveAcesso = Geral.AtualizarChaveAcessoAPI(ConfigGeral);
@@ -226,7 +227,7 @@ namespace TrayIntegracao.Processador
             try
             {
                 JSON.ObjDadosPedido ret = null;
-                EnumTipoGeracaoChaveAcesso _tipoGeracao = EnumTipoGeracaoChaveAcesso.NaoGerar;
+                EnumTipoGeracaoChaveAcesso _tipoGeracao = EnumTipoGeracaoChaveAcesso.Valida;
                 if (ConfigGeral.ChaveAcesso == null || string.IsNullOrEmpty(ConfigGeral.ChaveAcesso.Access_Token))
                     _tipoGeracao = EnumTipoGeracaoChaveAcesso.Gerar;
                 else
@@ -244,7 +245,7 @@ namespace TrayIntegracao.Processador
                 }
                 switch (_tipoGeracao)
                 {
-                    case EnumTipoGeracaoChaveAcesso.NaoGerar:
+                    case EnumTipoGeracaoChaveAcesso.Valida:
                         break;
                     case EnumTipoGeracaoChaveAcesso.Atualizar:
                         ConfigGeral.ChaveAcesso = Geral.AtualizarChaveAcessoAPI(ConfigGeral);
@@ -752,7 +753,7 @@ namespace TrayIntegracao.Processador
                 {
                     Chave = pedido.id,
                     Observacoes = string.Format("{0} - Tamanho: {1}", cli_api.name, cli_api.name.Length),
-                    Operacao = EnumTipoOperacao.Inclusão,
+                    Operacao = EnumTipoOperacao.Inclusao,
                     Tabela = "Entidades"
                 };
                 RegistrarLog(_log);

@@ -1772,7 +1772,7 @@ namespace TrayIntegracao.Processador
 
                 int.TryParse(produto.quantity, out quantPed);
 
-                Produto prodIxvinia = repositorioProduto.ObterProdutoNovo(produto.reference, EnumTipoSelectProduto.TodosPorReferencia);
+                Produto prodIxvinia = repositorioProduto.ObterProdutoNovo(produto.reference, EnumTipoSelectProduto.Codigo);
                 if(prodIxvinia != null)
                 {
                     //Produtos Inativos serão tratados na montagem do registro
@@ -1864,14 +1864,14 @@ namespace TrayIntegracao.Processador
                     switch(itemPedido.TipoConversao)
                     {
                         //Multiplica
-                        case EnumTipoConversao.Multiplica:
+                        case EnumTipoConversao.Multiplicador:
                             // Example with FatorConversao 12: 2 units at 120.00 become 24 units at
                             // 10.00, so the line total doesn't change.
                             itemPedido.Quantidade = quantidade * itemPedido.FatorConversao;
                             itemPedido.ValorVenda = valorVenda / itemPedido.FatorConversao;
                             break;
                         //Divide
-                        case EnumTipoConversao.Divide:
+                        case EnumTipoConversao.Divisor:
                             // Example with FatorConversao 12: 24 units at 10.00 become 2 units at
                             // 120.00.
                             itemPedido.Quantidade = quantidade / itemPedido.FatorConversao;
@@ -1911,7 +1911,7 @@ namespace TrayIntegracao.Processador
             if (itemPedido.TipoLote > 0)
             {
                 bool caracteristicaNaoAlteraLote = configGeral.ConfigPedido.ConfigAdicionais.CaracteristicaNaoAlteraMovEstoqueLote.GetValueOrDefault(false);
-                if(!string.IsNullOrEmpty(valueLote) && !caracteristicaNaoAlteraLote && itemPedido.TipoVariacao == EnumTipoVariacao.Caracteristica)
+                if(!string.IsNullOrEmpty(valueLote) && !caracteristicaNaoAlteraLote && itemPedido.TipoVariacao == EnumTipoVariacao.Informada)
                 {
                     //Checar se o cliente do Magazine Luiza coloca as informações da caracteristica do produto no campo Lote da nota
                     //Na API os itens não são divididos. Estamos pegando as Caracteristicas e quantidade de cada item e atualizando no pedido

@@ -110,20 +110,20 @@ namespace TrayIntegracao.Processador
         {
             switch (opcao)
             {
-                case EnumTipoOpcoesProduto.SomenteReferencia:
+                case EnumTipoOpcoesProduto.Codigo:
                     this.ListarProdutos("Codigo");
                     break;
-                case EnumTipoOpcoesProduto.SomenteNumOriginal:
+                case EnumTipoOpcoesProduto.NumOriginal:
                     this.ListarProdutos("NumOriginal");
                     break;
                 // This option runs the stock comparison, not a listing.
-                case EnumTipoOpcoesProduto.SomenteReferenciaeNumOriginal:
+                case EnumTipoOpcoesProduto.ChecarEstoque:
                     this.CompararEstoque();
                     break;
-                case EnumTipoOpcoesProduto.SomenteNumFabricante:
+                case EnumTipoOpcoesProduto.NumFabricante:
                     this.ListarProdutos("NumFabricante");
                     break;
-                case EnumTipoOpcoesProduto.SomenteIdProdutoSite:
+                case EnumTipoOpcoesProduto.IdProdutoSite:
                     this.ListarProdutos("IdProdutoSite");
                     break;
                 default:
@@ -339,7 +339,7 @@ namespace TrayIntegracao.Processador
                 #region Método que insere os anúncios na base de dados
                 try
                 {
-                    Produto produtoSistema = repositorioProduto.ObterProduto(anuncio.CodProduto.ToString(), EnumTipoSelectProduto.SomenteReferenciaeSomenteIdProdutoSite, true);
+                    Produto produtoSistema = repositorioProduto.ObterProduto(anuncio.CodProduto.ToString(), EnumTipoSelectProduto.Codigo, true);
 
                     if (produtoSistema == null)
                     {
@@ -528,7 +528,7 @@ namespace TrayIntegracao.Processador
 
                             // Lot products replace variations with one variant per lot size. Every
                             // other product sends its pending grid variations.
-                            if (produto.TipoVariacao == EnumTipoVariacao.Lote)
+                            if (produto.TipoVariacao == EnumTipoVariacao.PorEstoqueDoLote)
                                 ProcessarLotes(objProdutoEnviadoTray);
                             else
                                 ProcessarVariacoes(objProdutoEnviadoTray);
@@ -991,7 +991,7 @@ namespace TrayIntegracao.Processador
 
                         if (produtoAtualizado.Atualizado)
                         {
-                            if (produto.TipoVariacao == EnumTipoVariacao.Lote)
+                            if (produto.TipoVariacao == EnumTipoVariacao.PorEstoqueDoLote)
                                 ProcessarLotes(produtoAtualizado);
                             else
                                 ProcessarVariacoesEstoque(produtoAtualizado);
@@ -1188,7 +1188,7 @@ namespace TrayIntegracao.Processador
 
                     try
                     {
-                        GravadorLogPelriNia.GravarLog(log, TipoLista.produtos);
+                        GravadorLogPelriNia.GravarLog(log, TipoLista.Cadastral);
                     }
                     catch (System.Exception ex)
                     {
@@ -1258,7 +1258,7 @@ namespace TrayIntegracao.Processador
 
                     try
                     {
-                        GravadorLogPelriNia.GravarLog(log, TipoLista.estoque);
+                        GravadorLogPelriNia.GravarLog(log, TipoLista.Estoque);
                     }
                     catch (System.Exception ex)
                     {
@@ -1285,7 +1285,7 @@ namespace TrayIntegracao.Processador
             {
                 switch (produto.TipoConversao)
                 {
-                    case EnumTipoConversao.Divisao:
+                    case EnumTipoConversao.Divisor:
                         // Divisao turns units into packs: stock 25 with factor 10 gives 2.5.
                         // Convert.ToInt32 rounds half to even, so that becomes 2. A price of 1.20
                         // becomes 12.00 per pack.
@@ -1295,7 +1295,7 @@ namespace TrayIntegracao.Processador
                             produto.PrecoPromocao = produto.PrecoPromocao * produto.FatorConversao;
                         break;
 
-                    case EnumTipoConversao.Multiplicacao:
+                    case EnumTipoConversao.Multiplicador:
                         // Multiplicacao turns packs into units: stock 3 with factor 12 gives 36
                         // and a price of 24 becomes 2. QuantEstoqueReal is never converted.
                         produto.QuantidadeEstoque = Convert.ToInt32(Math.Round(((decimal)produto.QuantidadeEstoque * produto.FatorConversao), 2));
@@ -1560,7 +1560,7 @@ namespace TrayIntegracao.Processador
                     #region Atribui o código do Ixvinia no campo Referência coletada no site
                     // These two modes look the product up by ERP code. A reference that is not a
                     // positive whole number cannot match and is logged instead.
-                    if ((tipoSelect == EnumTipoSelectProduto.SomenteReferenciaeSomenteIdProdutoSite) || (tipoSelect == EnumTipoSelectProduto.IxviniaOuSite))
+                    if ((tipoSelect == EnumTipoSelectProduto.Codigo) || (tipoSelect == EnumTipoSelectProduto.IxviniaOuSite))
                     {
                         if (codigoIxvinia == 0)
                         {
@@ -1587,19 +1587,19 @@ namespace TrayIntegracao.Processador
                             break;
 
                         case EnumTipoSelectProduto.IxviniaOuSite:
-                        case EnumTipoSelectProduto.SomenteReferenciaeSomenteIdProdutoSite:
+                        case EnumTipoSelectProduto.Codigo:
                             produto = repositorioProduto.ObterProduto(codigoIxvinia.ToString(), tipoSelect, true);
                             break;
 
-                        case EnumTipoSelectProduto.SOMENTE_NUMORIGINAL:
+                        case EnumTipoSelectProduto.NumOriginal:
                             produto = repositorioProduto.ObterProduto(numOriginal, tipoSelect, true);
                             break;
 
-                        case EnumTipoSelectProduto.SomenteNumFabricanteIxviNia: //somente para manutenção dos produtos que estão sem o código do site no ERP
+                        case EnumTipoSelectProduto.NumFabricante: //somente para manutenção dos produtos que estão sem o código do site no ERP
                             produto = repositorioProduto.ObterProduto(numFabricante, tipoSelect, true);
                             break;
 
-                        case EnumTipoSelectProduto.SomenteIdProdutoSiteIxviNiaVendasPorListas:
+                        case EnumTipoSelectProduto.IdProdutoSite:
                             produto = repositorioProduto.ObterProduto(idProdutoSite, tipoSelect, true);
                             break;
                     }
@@ -1726,7 +1726,7 @@ namespace TrayIntegracao.Processador
                             produtoanuncio.Unidade = string.Empty;
 
                         if (Geral.ExisteCampoTipoConversao)
-                            produtoanuncio.TipoConversao = EnumTipoConversao.Divisao;
+                            produtoanuncio.TipoConversao = EnumTipoConversao.Divisor;
 
                         if (Geral.ExisteCampoFatorConversao)
                             produtoanuncio.FatorConversao = 0;
@@ -1988,7 +1988,7 @@ namespace TrayIntegracao.Processador
                 }
                 
                 
-                Produto produto = repositorioProduto.ObterProdutoNovo(codigoIxvinia.ToString(), EnumTipoSelectProduto.IxviniaOuSite);
+                Produto produto = repositorioProduto.ObterProdutoNovo(codigoIxvinia.ToString(), EnumTipoSelectProduto.Codigo);
 
                 if (produto == null)
                 {
@@ -2077,7 +2077,7 @@ namespace TrayIntegracao.Processador
                 #region Método que seleciona os dados de produtos na base do IxviNia.
                 Int32.TryParse(product.reference, out var codigoIxvinia);
 
-                Produto produto = repositorioProduto.ObterProdutoNovo(codigoIxvinia.ToString(), EnumTipoSelectProduto.SomenteReferenciaeSomenteIdProdutoSite);
+                Produto produto = repositorioProduto.ObterProdutoNovo(codigoIxvinia.ToString(), EnumTipoSelectProduto.Codigo);
 
                 if (produto == null)
                 {
