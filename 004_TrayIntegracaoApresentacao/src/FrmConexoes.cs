@@ -384,7 +384,7 @@ namespace TrayIntegracao.Apresentacao
                         Senha = this.TxtSenha.Text.Trim(),
                     };
 
-                    ExecutorSql.Executor exec = new ExecutorSql.Executor(banAtual);
+                    Repositorio.ExecutorSql.Executor exec = new Repositorio.ExecutorSql.Executor(banAtual);
                                         
                     // A success message appears only when the test returns true.
                     if (exec.TestaConexao(banAtual.ConnectionString, tpbanco))

@@ -123,7 +123,7 @@ namespace TrayIntegracao.Apresentacao
         {
             // With nothing selected, carriers are assumed.
             if (CbxOpcoes.SelectedItem == null)
-                return EnumTipoOpcoes.Transportadoras;
+                return EnumTipoOpcoes.Transportadora;
 
             // The combo position is cast straight to the enum, so the list built in the Load
             // handler must keep the enum's order, with values counting from 0. Reordering either
@@ -145,11 +145,11 @@ namespace TrayIntegracao.Apresentacao
 
             switch (opcao)
             {
-                case EnumTipoOpcoes.Transportadoras:
+                case EnumTipoOpcoes.Transportadora:
                     LbxLista.Items.AddRange(Transportadoras.ToArray());
                     opcaoTela = "cadastradas";
                     break;
-                case EnumTipoOpcoes.CondicoesPagto:
+                case EnumTipoOpcoes.CondPagto:
                     LbxLista.Items.AddRange(CondicoesPagto.ToArray());
                     opcaoTela = "cadastradas";
                     break;
@@ -159,10 +159,10 @@ namespace TrayIntegracao.Apresentacao
                 case EnumTipoOpcoes.VendExterno:
                     LbxLista.Items.AddRange(VendExterno.ToArray());
                     break;
-                case EnumTipoOpcoes.Bancos:
+                case EnumTipoOpcoes.Banco:
                     LbxLista.Items.AddRange(Bancos.ToArray());
                     break;
-                case EnumTipoOpcoes.StatusPedido:
+                case EnumTipoOpcoes.StatusPed:
                     LbxLista.Items.AddRange(StatusPedido.ToArray());
                     break;
                 case EnumTipoOpcoes.Marketplace:
@@ -181,7 +181,7 @@ namespace TrayIntegracao.Apresentacao
             LblRelacao.Text = "Relação de " + descCampo + " " + opcaoTela;
             // Only payment terms take a description, and ValidarCampos requires it only while this
             // box is enabled.
-            TxtDescricao.Enabled = opcao.Equals(EnumTipoOpcoes.CondicoesPagto);
+            TxtDescricao.Enabled = opcao.Equals(EnumTipoOpcoes.CondPagto);
             TxtDescricao.Visible = !opcao.Equals(EnumTipoOpcoes.Marketplace);
             LblDescricao.Visible = !opcao.Equals(EnumTipoOpcoes.Marketplace);
             ChkImportarPed.Visible = opcao.Equals(EnumTipoOpcoes.Marketplace);
@@ -256,7 +256,7 @@ namespace TrayIntegracao.Apresentacao
                         TxtCodigoIxvinia.Text = "SEM ID";
                 }
 
-                if (opcao.Equals(EnumTipoOpcoes.Transportadoras))
+                if (opcao.Equals(EnumTipoOpcoes.Transportadora))
                 {
                     // Only the length is checked here, so any code of seven or more characters is
                     // accepted.
@@ -336,10 +336,10 @@ namespace TrayIntegracao.Apresentacao
             // the next switch.
             switch (opcao)
             {
-                case EnumTipoOpcoes.Transportadoras:
+                case EnumTipoOpcoes.Transportadora:
                     Transportadoras = LbxLista.Items.Cast<string>().ToList();
                     break;
-                case EnumTipoOpcoes.CondicoesPagto:
+                case EnumTipoOpcoes.CondPagto:
                     CondicoesPagto = LbxLista.Items.Cast<string>().ToList();
                     break;
                 case EnumTipoOpcoes.VendInterno:
@@ -348,10 +348,10 @@ namespace TrayIntegracao.Apresentacao
                 case EnumTipoOpcoes.VendExterno:
                     VendExterno = LbxLista.Items.Cast<string>().ToList();
                     break;
-                case EnumTipoOpcoes.Bancos:
+                case EnumTipoOpcoes.Banco:
                     Bancos = LbxLista.Items.Cast<string>().ToList();
                     break;
-                case EnumTipoOpcoes.StatusPedido:
+                case EnumTipoOpcoes.StatusPed:
                     StatusPedido = LbxLista.Items.Cast<string>().ToList();
                     break;
                 case EnumTipoOpcoes.Marketplace:
@@ -460,7 +460,7 @@ namespace TrayIntegracao.Apresentacao
                 {
                     TxtCodigoIxvinia.Text = descIxvinia[0];
 
-                    if (opcao.Equals(EnumTipoOpcoes.CondicoesPagto))
+                    if (opcao.Equals(EnumTipoOpcoes.CondPagto))
                     {
                         TxtDescricao.Text = descIxvinia[1];
                     }
@@ -494,7 +494,7 @@ namespace TrayIntegracao.Apresentacao
             var linha = TxtCodigoTray.Text.Trim() + "=" + TxtCodigoIxvinia.Text.Trim();
             var opcao = PegarItemSelecionado();
 
-            if (opcao.Equals(EnumTipoOpcoes.CondicoesPagto))
+            if (opcao.Equals(EnumTipoOpcoes.CondPagto))
                 linha += ";" + TxtDescricao.Text.Trim();
 
             if (opcao.Equals(EnumTipoOpcoes.Marketplace))

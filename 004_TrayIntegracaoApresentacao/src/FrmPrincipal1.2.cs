@@ -5,18 +5,10 @@ using System.Data;
 using System.Windows.Forms;
 using TrayIntegracao.Repositorio;
 using TrayIntegracao.Processador;
-using TrayIntegracao.Processador.ML;
 using TrayIntegracao.Modelo;
-using TrayIntegracao.Modelo.API;
 using TrayIntegracao.Modelo.DTO;
-using TrayIntegracao.Modelo.Enderecos;
-using TrayIntegracao.Modelo.Produto;
-using TrayIntegracao.Modelo.ML;
 using TrayIntegracao.Unificada;
-using TrayIntegracao.Utils;
 using System.Drawing;
-using TrayIntegracao.Modelo.Anuncios;
-using TrayIntegracao.Modelo.B2B;
 
 namespace TrayIntegracao.Apresentacao
 {

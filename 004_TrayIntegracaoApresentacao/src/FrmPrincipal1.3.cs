@@ -5,7 +5,6 @@ using System.IO;
 using TrayIntegracao.Processador;
 using TrayIntegracao.Repositorio;
 using TrayIntegracao.Repositorio.ExecutorSql;
-using TrayIntegracao.Repositorio.Gerenciadores;
 
 namespace TrayIntegracao.Apresentacao {
     public partial class FrmPrincipal1 : Form {
@@ -79,9 +78,9 @@ namespace TrayIntegracao.Apresentacao {
                     CarregarConfigPlataforma();
                     var exec = new Executor(banco);
                     if(banco.TipoServidor == TipoBanco.Firebird) {
-                        ChecarConexoesFirebird(exec);
+                        VerificarFirebird(exec);
                     } else {
-                        ChecarConexoesOutros(exec);
+                        VerificarSQLServer(exec);
                     }
                 } catch(Exception ex) {
                     MessageBox.Show(ex.Message, "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Error);

@@ -773,9 +773,9 @@ namespace TrayIntegracao.Apresentacao
             else
             {
                 if (MarcasCadastradas == null)
-                    MarcasCadastradas = new List<TrayIntegracao.Modelo.JSON.Brand>();
+                    MarcasCadastradas = new List<global::TrayIntegracao.Modelo.JSON.Brand>();
 
-                MarcasCadastradas.Add(new TrayIntegracao.Modelo.JSON.Brand { id = id, slug = slug, brand = nome });
+                MarcasCadastradas.Add(new global::TrayIntegracao.Modelo.JSON.Brand { id = id, slug = slug, brand = nome });
 
                 DgvListaCli.AutoGenerateColumns = true;
                 // Same rebind through null as in OnListaStatusPed.
@@ -1047,9 +1047,22 @@ namespace TrayIntegracao.Apresentacao
                 // catch skips saving.
                 Con.UltimaConexao = Con.ListaBancos[CbxConexoes.SelectedIndex].NomeConexao;
                 Con.UltimaPlataforma = ((SincPlataforma)CbxPlataforma.SelectedItem).CodPlataforma;
+                AplicarCriptografia(true);
                 Modelo.DTO.Configuracoes.SalvarConfiguracoes(Con);
             }
             catch { /* Apenas não salva as configurações de conexão */}
+        }
+
+        /// <summary>
+        /// True when a platform is selected. Forced, an empty selection first takes the first
+        /// platform of the list, so the platform can still be saved.
+        /// </summary>
+        private bool ValidaPlataforma(bool forcar)
+        {
+            if (forcar && CbxPlataforma.SelectedItem == null && CbxPlataforma.Items.Count > 0)
+                CbxPlataforma.SelectedIndex = 0;
+
+            return CbxPlataforma.SelectedItem != null;
         }
         #endregion
         #endregion

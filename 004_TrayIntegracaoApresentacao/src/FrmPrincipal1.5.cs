@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DevExpress.DataAccess.Sql;
 using System.ComponentModel;
 using System.Data;
 using System.IO;

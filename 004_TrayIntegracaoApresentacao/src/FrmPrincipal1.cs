@@ -2,17 +2,10 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Collections.Generic;
-using TrayIntegracao.Controle;
 using TrayIntegracao.Modelo;
 using TrayIntegracao.Processador;
-using TrayIntegracao.Modelo.Enderecos;
 using TrayIntegracao.Modelo.JSON;
-using TrayIntegracao.Modelo.JSON2;
-using TrayIntegracao.Utils;
 using TrayIntegracao.Repositorio;
-using TrayIntegracao.Repositorio.Estoque;
-using TrayIntegracao.DominioSistema;
-using TrayIntegracao.Arquivos;
 using Brand = TrayIntegracao.Modelo.JSON.Brand;
 
 namespace TrayIntegracao.Apresentacao

@@ -159,20 +159,20 @@ namespace TrayIntegracao.Unificada
                     // heading.
                     relacao = "cadastradas";
                     break;
-                case EnumTipoOpcoes.CondicaoPagamento:
+                case EnumTipoOpcoes.CondPagto:
                     LbxLista.Items.AddRange(CondicoesPagto.ToArray());
                     relacao = "cadastradas";
                     break;
-                case EnumTipoOpcoes.VendedorInterno:
+                case EnumTipoOpcoes.VendInterno:
                     LbxLista.Items.AddRange(VendInterno.ToArray());
                     break;
-                case EnumTipoOpcoes.VendedorExterno:
+                case EnumTipoOpcoes.VendExterno:
                     LbxLista.Items.AddRange(VendExterno.ToArray());
                     break;
                 case EnumTipoOpcoes.Banco:
                     LbxLista.Items.AddRange(Bancos.ToArray());
                     break;
-                case EnumTipoOpcoes.StatusPedido:
+                case EnumTipoOpcoes.StatusPed:
                     LbxLista.Items.AddRange(StatusPedido.ToArray());
                     break;
                 case EnumTipoOpcoes.Marketplace:
@@ -192,7 +192,7 @@ namespace TrayIntegracao.Unificada
 
             // The description applies only to payment terms. For Marketplace it is replaced by the
             // import checkbox.
-            TxtDescricao.Enabled = selecionado == EnumTipoOpcoes.CondicaoPagamento;
+            TxtDescricao.Enabled = selecionado == EnumTipoOpcoes.CondPagto;
             TxtDescricao.Visible = !(selecionado == EnumTipoOpcoes.Marketplace);
             LblDescricao.Visible = !(selecionado == EnumTipoOpcoes.Marketplace);
             ChkImportarPed.Visible = selecionado == EnumTipoOpcoes.Marketplace;
@@ -309,19 +309,19 @@ namespace TrayIntegracao.Unificada
                 case EnumTipoOpcoes.Transportadora:
                     Transportadoras = LbxLista.Items.Cast<string>().ToList();
                     break;
-                case EnumTipoOpcoes.CondicaoPagamento:
+                case EnumTipoOpcoes.CondPagto:
                     CondicoesPagto = LbxLista.Items.Cast<string>().ToList();
                     break;
-                case EnumTipoOpcoes.VendedorInterno:
+                case EnumTipoOpcoes.VendInterno:
                     VendInterno = LbxLista.Items.Cast<string>().ToList();
                     break;
-                case EnumTipoOpcoes.VendedorExterno:
+                case EnumTipoOpcoes.VendExterno:
                     VendExterno = LbxLista.Items.Cast<string>().ToList();
                     break;
                 case EnumTipoOpcoes.Banco:
                     Bancos = LbxLista.Items.Cast<string>().ToList();
                     break;
-                case EnumTipoOpcoes.StatusPedido:
+                case EnumTipoOpcoes.StatusPed:
                     StatusPedido = LbxLista.Items.Cast<string>().ToList();
                     break;
                 case EnumTipoOpcoes.Marketplace:
@@ -449,7 +449,7 @@ namespace TrayIntegracao.Unificada
                 if (descrs.Length > 1)
                 {
                     TxtCodigoIxvinia.Text = descrs[0];
-                    if (selecionado == EnumTipoOpcoes.CondicaoPagamento)
+                    if (selecionado == EnumTipoOpcoes.CondPagto)
                         TxtDescricao.Text = descrs[1];
                     if (selecionado == EnumTipoOpcoes.Marketplace)
                         ChkImportarPed.Checked = Convert.ToBoolean(descrs[1]);
@@ -477,7 +477,7 @@ namespace TrayIntegracao.Unificada
             string item = TxtCodigoTray.Text.Trim() + "=" + TxtCodigoIxvinia.Text.Trim();
             var selecionado = PegarItemSelecionado();
 
-            if (selecionado == EnumTipoOpcoes.CondicaoPagamento)
+            if (selecionado == EnumTipoOpcoes.CondPagto)
                 item = item + ";" + TxtDescricao.Text.Trim();
 
             if (selecionado == EnumTipoOpcoes.Marketplace)

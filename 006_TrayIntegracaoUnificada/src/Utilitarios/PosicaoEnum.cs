@@ -1,0 +1,7 @@
+namespace TrayIntegracao.Unificada.Utilitarios
+{
+    public enum PosicaoEnum
+    {
+        Centralizada
+    }
+}
