@@ -31,8 +31,8 @@ namespace TrayIntegracao.Tests
         [Fact]
         public void CompleteOrderIsReadIntoOrder()
         {
-            var json = File.ReadAllText(Path.Combine("Dados", "pedido_completo.json"));
-            Order pedido = Geral.ObterObjetoJSON<ObjDadosPedido>(json).Order;
+            var loja = Newtonsoft.Json.Linq.JObject.Parse(File.ReadAllText(Path.Combine("Dados", "loja.json")));
+            Order pedido = Geral.ObterObjetoJSON<ObjDadosPedido>("{\"Order\": " + loja["orders"][0] + "}").Order;
 
             Assert.Equal("1", pedido.Customer.CustomerAddresses[1].CustomerAddress.type);
             Shippings entrega = pedido.Customer.CustomerAddresses[1].CustomerAddress;

@@ -5,8 +5,8 @@ using TrayIntegracao.Modelo;
 namespace TrayIntegracao.Tests.Infra
 {
     /// <summary>
-    /// A new ERP database on the local Firebird server (scripts/firebird.sh), with the tests'
-    /// data set loaded, for one test class.
+    /// An ERP database on the local Firebird server (scripts/firebird.sh), made new with the
+    /// tests' data set loaded once per test run and shared by the test classes.
     /// </summary>
     public class BancoFirebird
     {
@@ -19,10 +19,14 @@ namespace TrayIntegracao.Tests.Infra
         {
         }
 
+        private static readonly HashSet<string> criados = new HashSet<string>();
+
         protected BancoFirebird(string nome, string variante)
         {
             Arquivo = "/var/lib/firebird/3.0/data/" + nome + ".fdb";
-            Ambiente.Script("firebird.sh", Arquivo + " --recreate " + variante + " --load \"" + Ambiente.Dados("erp_teste.sql") + "\"");
+            lock (criados)
+                if (criados.Add(Arquivo))
+                    Ambiente.Script("firebird.sh", Arquivo + " --recreate " + variante + " --load \"" + Ambiente.Dados("erp_teste.sql") + "\"");
         }
 
         public Banco Banco()
