@@ -377,6 +377,8 @@ namespace SqlServerStandIn
                 sql.Append("CAST(" + nome + " AS " + valor.Tipo + ")");
             }
             comando.CommandText = sql.ToString();
+            if (Environment.GetEnvironmentVariable("SQLSERVER_STANDIN_LOG") != null)
+                Console.Error.WriteLine("-- " + comando.CommandText);
             return comando;
         }
 

@@ -49,6 +49,8 @@ namespace SqlServerStandIn
                     if (mensagem == null) break;
                     if ((status & 0x18) != 0)
                         Reiniciar();
+                    try
+                    {
                     switch (tipo)
                     {
                         case PacotePrelogin: ResponderPrelogin(); break;
@@ -58,6 +60,11 @@ namespace SqlServerStandIn
                         case PacoteTransacao: GerirTransacao(mensagem); break;
                         case PacoteAtencao: Enviar(Done(TokenDone, DoneAtencao, 0, 0)); break;
                         default: Enviar(Erro(50000, 16, "Pacote TDS não suportado: " + tipo), Done(TokenDone, DoneErro, 0, 0)); break;
+                    }
+                    }
+                    catch (Exception ex) when (!(ex is IOException))
+                    {
+                        Enviar(Erro(50000, 16, ex.Message), Done(TokenDone, DoneErro, 0, 0));
                     }
                 }
             }

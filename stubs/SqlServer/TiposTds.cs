@@ -242,6 +242,19 @@ namespace SqlServerStandIn
                     string tipoFb = maximo == 0xFFFF ? "BLOB SUB_TYPE TEXT" : "VARCHAR(" + Math.Max(unicode ? maximo / 2 : maximo, 1) + ")";
                     return new Valor(tipoFb, v);
                 }
+                case 0x63:
+                case 0x23:
+                case 0x22:
+                {
+                    pos += 4 + (tipo == 0x22 ? 0 : 5);
+                    int n = BitConverter.ToInt32(m, pos);
+                    pos += 4;
+                    if (n == -1) return new Valor(tipo == 0x22 ? "BLOB SUB_TYPE 0" : "BLOB SUB_TYPE TEXT", DBNull.Value);
+                    var bytes = new ArraySegment<byte>(m, pos, n).ToArray();
+                    pos += n;
+                    if (tipo == 0x22) return new Valor("BLOB SUB_TYPE 0", bytes);
+                    return new Valor("BLOB SUB_TYPE TEXT", tipo == 0x63 ? Encoding.Unicode.GetString(bytes) : Encoding.GetEncoding(1252).GetString(bytes));
+                }
                 case 0xA5:
                 case 0xAD:
                 {

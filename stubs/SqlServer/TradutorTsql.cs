@@ -323,9 +323,10 @@ namespace SqlServerStandIn
             return Reservadas.Contains(palavra.ToUpperInvariant());
         }
 
+        /// <summary>From the end backwards, so the calls inside a call's arguments are rewritten first.</summary>
         private static void TraduzirFuncoes(List<Token> t)
         {
-            for (int i = 0; i < t.Count; i++)
+            for (int i = t.Count - 1; i >= 0; i--)
             {
                 if (t[i].Tipo != TipoToken.Palavra) continue;
                 int abre = Proximo(t, i + 1);
@@ -387,11 +388,10 @@ namespace SqlServerStandIn
             var expr = args[1].Where(a => !a.Vazio).ToList();
             while (expr.Count > 2 && expr[0].E("(") && Fechar(expr, 0) == expr.Count - 1)
                 expr = expr.GetRange(1, expr.Count - 2);
-            if (tipo.StartsWith("datetime", StringComparison.OrdinalIgnoreCase) && expr.Count > 0 && expr[0].E("CONVERT"))
-            {
-                var interno = Argumentos(expr, 1, Fechar(expr, 1));
-                return Tokens("CAST(CAST(" + Texto(interno[1]) + " AS DATE) AS TIMESTAMP)");
-            }
+            int como = expr.FindLastIndex(x => x.E("AS"));
+            if (tipo.StartsWith("datetime", StringComparison.OrdinalIgnoreCase) && expr.Count > 0 && expr[0].E("CAST")
+                && como > 0 && (expr[como + 1].E("CHAR") || expr[como + 1].E("VARCHAR")))
+                return Tokens("CAST(CAST(" + Texto(expr.GetRange(2, como - 2)) + " AS DATE) AS TIMESTAMP)");
             return Tokens("CAST(" + Texto(args[1]) + " AS " + tipo + ")");
         }
 
@@ -610,7 +610,16 @@ namespace SqlServerStandIn
                 if (from < 0) continue;
                 int tabela = Proximo(t, from + 1);
                 int alias = Proximo(t, tabela + 1);
-                string nome = alias > 0 && t[alias].Tipo == TipoToken.Palavra && !EPalavraReservada(t[alias].Texto) ? t[alias].Texto : t[tabela].Texto;
+                string nome;
+                if (alias > 0 && t[alias].Tipo == TipoToken.Palavra && !EPalavraReservada(t[alias].Texto))
+                    nome = t[alias].Texto;
+                else if (t[tabela].Tipo == TipoToken.Variavel)
+                {
+                    nome = "TV";
+                    t.Insert(tabela + 1, new Token(TipoToken.Palavra, " TV"));
+                }
+                else
+                    nome = t[tabela].Texto;
                 t[estrela] = new Token(TipoToken.Palavra, nome + ".*");
             }
         }
