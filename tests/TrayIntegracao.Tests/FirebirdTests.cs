@@ -47,16 +47,26 @@ namespace TrayIntegracao.Tests
         [Fact]
         public void SentRowIsMarkedForTheCompanyPositionOnly()
         {
-            var config = new ConfiguracaoGeral { PosicaoTransacao = "3" };
-            var repositorio = new RepositorioBase(banco.Banco(), config, FabricaDataBaseManager.NovoDataBaseManager(banco.Banco()));
+            MarcarParaPosicao(banco.Banco(), banco);
+        }
+
+        /// <summary>
+        /// The group of the data set is pending for every position; once sent by the company at
+        /// position 3 it stays pending for position 1 only.
+        /// </summary>
+        public static void MarcarParaPosicao(Banco config, BancoFirebird dados)
+        {
+            var geral = new ConfiguracaoGeral { PosicaoTransacao = "3" };
+            var repositorio = new RepositorioBase(config, geral, FabricaDataBaseManager.NovoDataBaseManager(config));
+            dados.Executar("Update Grupos Set StatusTransacao = 1, TransacaoEmpresas = '' Where Codigo = 10");
             string pendentes = "Select Count(*) from Grupos " + repositorio.ComandoCondicaoStatusTransacao("", false);
 
             Assert.Equal(1, Convert.ToInt32(repositorio.ExecutorSql.ExecuteScalar(pendentes)));
             repositorio.ExecutorSql.ExecuteNonQuery("Update Grupos " + repositorio.ComandoSetarStatusTransacao("") + " Where Codigo = 10");
 
-            Assert.Equal("  x", banco.Valor("Select TransacaoEmpresas from Grupos Where Codigo = 10"));
+            Assert.Equal("  x", dados.Valor("Select TransacaoEmpresas from Grupos Where Codigo = 10"));
             Assert.Equal(0, Convert.ToInt32(repositorio.ExecutorSql.ExecuteScalar(pendentes)));
-            config.PosicaoTransacao = "1";
+            geral.PosicaoTransacao = "1";
             Assert.Equal(1, Convert.ToInt32(repositorio.ExecutorSql.ExecuteScalar("Select Count(*) from Grupos " + repositorio.ComandoCondicaoStatusTransacao("", false))));
         }
     }
