@@ -1,0 +1,74 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+
+namespace TrayIntegracao.Tests.Infra
+{
+    /// <summary>
+    /// Answers the message boxes a form shows while a test drives it, keeping their texts: a timer
+    /// of the test's thread ticks inside the box's modal loop and closes it with Resposta.
+    /// </summary>
+    public sealed class CaixasDeMensagem : IDisposable
+    {
+        private readonly Timer relogio = new Timer { Interval = 30 };
+
+        public List<string> Textos { get; } = new List<string>();
+        public DialogResult Resposta { get; set; } = DialogResult.OK;
+
+        public CaixasDeMensagem()
+        {
+            relogio.Tick += (s, e) =>
+            {
+                foreach (var caixa in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm" && f.Visible).ToList())
+                {
+                    Textos.Add((string)caixa.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(caixa));
+                    caixa.DialogResult = Resposta;
+                }
+            };
+            relogio.Start();
+        }
+
+        public string Todas
+        {
+            get { return string.Join(" | ", Textos); }
+        }
+
+        public void Dispose()
+        {
+            relogio.Dispose();
+        }
+    }
+
+    public static class Tela
+    {
+        private const BindingFlags Privado = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+
+        public static T Campo<T>(object objeto, string nome)
+        {
+            var tipo = objeto as Type ?? objeto.GetType();
+            return (T)tipo.GetField(nome, Privado).GetValue(objeto is Type ? null : objeto);
+        }
+
+        public static object Chamar(object objeto, string metodo, params object[] argumentos)
+        {
+            var tipo = objeto as Type ?? objeto.GetType();
+            try
+            {
+                return tipo.GetMethod(metodo, Privado).Invoke(objeto is Type ? null : objeto, argumentos);
+            }
+            catch (TargetInvocationException ex)
+            {
+                throw ex.InnerException;
+            }
+        }
+
+        /// <summary>Lets the form handle its pending messages (bindings, focus, paints).</summary>
+        public static void Processar()
+        {
+            for (int i = 0; i < 5; i++)
+                Application.DoEvents();
+        }
+    }
+}
