@@ -4,4 +4,4 @@
 set -euo pipefail
 cd "$(dirname "$0")/.."
 export LANG=pt_BR.UTF-8 MONO_IOMAP=all
-xvfb-run -a dotnet test TrayIntegracao.sln --logger "console;verbosity=normal" "$@"
+xvfb-run -a dotnet test TrayIntegracao.sln --logger "console;verbosity=normal" --blame-hang-timeout 10m --blame-hang-dump-type none "$@"

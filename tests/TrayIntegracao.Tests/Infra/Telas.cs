@@ -64,6 +64,37 @@ namespace TrayIntegracao.Tests.Infra
             }
         }
 
+        /// <summary>
+        /// Runs acao on the first form of type T that opens while the test's thread waits in a
+        /// modal loop (a ShowDialog), once.
+        /// </summary>
+        public static Timer QuandoAbrir<T>(Action<T> acao) where T : Form
+        {
+            var relogio = new Timer { Interval = 50 };
+            relogio.Tick += (s, e) =>
+            {
+                var tela = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                if (tela == null) return;
+                relogio.Stop();
+                acao(tela);
+            };
+            relogio.Start();
+            return relogio;
+        }
+
+        /// <summary>Handles the thread's messages until condicao holds; false after the time is up.</summary>
+        public static bool Esperar(Func<bool> condicao, int segundos = 60)
+        {
+            var limite = DateTime.Now.AddSeconds(segundos);
+            while (!condicao())
+            {
+                if (DateTime.Now > limite) return false;
+                Application.DoEvents();
+                System.Threading.Thread.Sleep(20);
+            }
+            return true;
+        }
+
         /// <summary>Lets the form handle its pending messages (bindings, focus, paints).</summary>
         public static void Processar()
         {
