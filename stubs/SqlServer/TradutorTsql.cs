@@ -345,7 +345,9 @@ namespace SqlServerStandIn
                         t[i].Texto = "CHAR_LENGTH";
                         break;
                     case "GETDATE":
-                        novo = Tokens("CURRENT_TIMESTAMP");
+                        // Whole seconds: a SQL Server datetime (1/300 s) holds them exactly, so the
+                        // value read back and sent again as a parameter compares equal.
+                        novo = Tokens("CURRENT_TIMESTAMP(0)");
                         break;
                     case "SCOPE_IDENTITY":
                         novo = new List<Token> { new Token(TipoToken.Variavel, "@@IDENTITY") };

@@ -335,8 +335,9 @@ namespace TrayIntegracao.Processador
                     if (ent == null)
                     {
                         codEntidade = this.repositorioEntidades.GetProximoCodigoEntidade();
-                        // The new record is filled from pedido.Customer. cli_api only supplies the
-                        // tax number and the store id used for lookup.
+                        // The order of the list carries no customer, so the new record is filled
+                        // from the customer of the complete order.
+                        pedido.Customer = cli_api;
                         ent = PreencherDadosEnt(ent, pedido, strCnpjCpf, codEntidade);
                         if (ent != null)
                             retorno = GravarEntidade(ent);
