@@ -324,7 +324,7 @@ namespace TrayIntegracao.Apresentacao {
 
                 #region Data Pedido Inicial
                 if(string.IsNullOrEmpty(MskDtPedIni.Name) || string.IsNullOrEmpty(_campo)) {
-                    if(!MskDtPedIni.Text.Equals("__/__/___")) {
+                    if(!MskDtPedIni.Text.Equals("__/__/____")) {
                         DateTime data;
                         if(!MskDtPedIni.MaskCompleted) {
                             ProviderError.SetError(MskDtPedIni, "Data Inicial do Pedido inválida!");
@@ -341,7 +341,7 @@ namespace TrayIntegracao.Apresentacao {
 
                 #region Data Pedido Final
                 if(string.IsNullOrEmpty(MskDtPedFim.Name) || string.IsNullOrEmpty(_campo)) {
-                    if(!MskDtPedFim.Text.Equals("__/__/___")) {
+                    if(!MskDtPedFim.Text.Equals("__/__/____")) {
                         DateTime data;
                         if(!MskDtPedFim.MaskCompleted) {
                             ProviderError.SetError(MskDtPedFim, "Data Final do Pedido inválida!");
@@ -410,7 +410,7 @@ namespace TrayIntegracao.Apresentacao {
             if(ChkClientes.Checked) {
                 #region Data Pedido Inicial
                 if(string.IsNullOrEmpty(MskDtCliIni.Name) || string.IsNullOrEmpty(_campo)) {
-                    if(!MskDtCliIni.Text.Equals("__/__/___")) {
+                    if(!MskDtCliIni.Text.Equals("__/__/____")) {
                         DateTime data;
                         if(!MskDtCliIni.MaskCompleted) {
                             ProviderError.SetError(MskDtCliIni, "Data Inicial do Pedido pelo cliente inválida!");
@@ -427,7 +427,7 @@ namespace TrayIntegracao.Apresentacao {
 
                 #region Data Pedido Final
                 if(string.IsNullOrEmpty(MskDtCliFim.Name) || string.IsNullOrEmpty(_campo)) {
-                    if(!MskDtCliFim.Text.Equals("__/__/___")) {
+                    if(!MskDtCliFim.Text.Equals("__/__/____")) {
                         DateTime data;
                         if(!MskDtCliFim.MaskCompleted) {
                             ProviderError.SetError(MskDtCliFim, "Data Final do Pedido pelo cliente inválida!");

@@ -1903,9 +1903,9 @@ namespace TrayIntegracao.WebService
 
         private void ProcessarImagensVariacao(Variacao variacao)
         {
-            var url = configGeral.URLApi + "/variants/";
             List<string> list = Geral.ChecarValidadeChaveAcessoAPI(configGeral);
             string strParams = string.Join("&", list.ToArray());
+            var url = configGeral.URLApi + "/products/variants/" + variacao.IdGradeSite.Trim() + "/images?" + strParams;
             var stringBuilder = new StringBuilder();
             var str1 = string.Empty;
             stringBuilder.Append("{\"Images\": {");

@@ -128,9 +128,11 @@ namespace SqlServerStandIn
             using (var md5 = MD5.Create())
                 tabela = "TV_" + BitConverter.ToString(md5.ComputeHash(Encoding.UTF8.GetBytes(definicao.ToUpperInvariant()))).Replace("-", "").Substring(0, 24);
 
+            // Known per database: each database of the server gets its own tables.
+            string chave = conexao.Database + "|" + conexao.DataSource + "|" + tabela;
             lock (tabelasTemporarias)
             {
-                if (!tabelasTemporarias.Contains(tabela))
+                if (!tabelasTemporarias.Contains(chave))
                 {
                     var construtor = new FbConnectionStringBuilder(conexao.ConnectionString) { Pooling = false };
                     using (var ddl = new FbConnection(construtor.ToString()))
@@ -144,7 +146,7 @@ namespace SqlServerStandIn
                                     criar.ExecuteNonQuery();
                         }
                     }
-                    tabelasTemporarias.Add(tabela);
+                    tabelasTemporarias.Add(chave);
                 }
             }
             tabelasVariaveis[nome] = tabela;
@@ -378,7 +380,7 @@ namespace SqlServerStandIn
             }
             comando.CommandText = sql.ToString();
             if (Environment.GetEnvironmentVariable("SQLSERVER_STANDIN_LOG") != null)
-                Console.Error.WriteLine("-- " + comando.CommandText);
+                Console.Error.WriteLine("-- " + comando.CommandText + " // " + string.Join(", ", comando.Parameters.Cast<FirebirdSql.Data.FirebirdClient.FbParameter>().Select(p => p.ParameterName + "=" + (p.Value is DateTime d ? d.ToString("o") : p.Value))));
             return comando;
         }
 

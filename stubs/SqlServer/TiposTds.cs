@@ -192,7 +192,7 @@ namespace SqlServerStandIn
                     int n = m[pos++];
                     object v = DBNull.Value;
                     if (n == 8)
-                        v = Base1900.AddDays(BitConverter.ToInt32(m, pos)).AddMilliseconds(BitConverter.ToUInt32(m, pos + 4) * 1000.0 / 300);
+                        v = Base1900.AddDays(BitConverter.ToInt32(m, pos)).AddTicks((long)Math.Round(BitConverter.ToUInt32(m, pos + 4) * 10000000.0 / 300));
                     else if (n == 4)
                         v = Base1900.AddDays(BitConverter.ToUInt16(m, pos)).AddMinutes(BitConverter.ToUInt16(m, pos + 2));
                     pos += n;

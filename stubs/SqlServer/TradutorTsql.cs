@@ -345,9 +345,9 @@ namespace SqlServerStandIn
                         t[i].Texto = "CHAR_LENGTH";
                         break;
                     case "GETDATE":
-                        // Whole seconds: a SQL Server datetime (1/300 s) holds them exactly, so the
+                        // Rounded to a SQL Server datetime's 1/300 s, as GETDATE() is, so the
                         // value read back and sent again as a parameter compares equal.
-                        novo = Tokens("CURRENT_TIMESTAMP(0)");
+                        novo = Tokens("DATEADD(ROUND(DATEDIFF(MILLISECOND FROM CURRENT_TIMESTAMP(0) TO CURRENT_TIMESTAMP) * 0.3) / 0.3 MILLISECOND TO CURRENT_TIMESTAMP(0))");
                         break;
                     case "SCOPE_IDENTITY":
                         novo = new List<Token> { new Token(TipoToken.Variavel, "@@IDENTITY") };
@@ -393,7 +393,7 @@ namespace SqlServerStandIn
             int como = expr.FindLastIndex(x => x.E("AS"));
             if (tipo.StartsWith("datetime", StringComparison.OrdinalIgnoreCase) && expr.Count > 0 && expr[0].E("CAST")
                 && como > 0 && (expr[como + 1].E("CHAR") || expr[como + 1].E("VARCHAR")))
-                return Tokens("CAST(CAST(" + Texto(expr.GetRange(2, como - 2)) + " AS DATE) AS TIMESTAMP)");
+                return Tokens("CAST(CAST(" + string.Join(" ", expr.GetRange(2, como - 2).Select(x => x.Texto)) + " AS DATE) AS TIMESTAMP)");
             return Tokens("CAST(" + Texto(args[1]) + " AS " + tipo + ")");
         }
 
@@ -608,7 +608,13 @@ namespace SqlServerStandIn
                 if (estrela < 0 || !t[estrela].E("*")) continue;
                 int virgula = Proximo(t, estrela + 1);
                 if (virgula < 0 || !t[virgula].E(",")) continue;
-                int from = t.FindIndex(virgula, x => x.E("FROM"));
+                int from = -1;
+                for (int j = virgula, nivel = 0; j < t.Count && from < 0; j++)
+                {
+                    if (t[j].E("(")) nivel++;
+                    else if (t[j].E(")")) nivel--;
+                    else if (nivel == 0 && t[j].E("FROM")) from = j;
+                }
                 if (from < 0) continue;
                 int tabela = Proximo(t, from + 1);
                 int alias = Proximo(t, tabela + 1);

@@ -16,13 +16,12 @@ namespace TrayIntegracao.Tests
     /// The unified screen over the Conexoes.json of the test run: one connection to the SQL Server
     /// stand-in's database, whose platform configuration points at the store stand-in.
     /// </summary>
-    public class TelaUnificadaTests : IClassFixture<BancoSqlServer>
+    public class TelaUnificadaTests
     {
-        private readonly BancoSqlServer banco;
+        private readonly BancoSqlServer banco = new BancoSqlServer("testes_unificada");
 
-        public TelaUnificadaTests(BancoSqlServer banco)
+        public TelaUnificadaTests()
         {
-            this.banco = banco;
             var b = banco.Banco();
             string conexao = "Data Source=" + b.Servidor + ";Initial Catalog=" + b.BaseDados + ";User ID=" + b.Usuario + ";Password=" + b.Senha;
             // FrmUnificado reads BaseDirectory + "Conexoes.json".

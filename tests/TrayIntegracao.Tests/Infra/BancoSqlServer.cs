@@ -17,7 +17,12 @@ namespace TrayIntegracao.Tests.Infra
             return novo;
         });
 
-        public BancoSqlServer() : base("testes_sqlserver", "--sqlserver")
+        public BancoSqlServer() : this("testes_sqlserver")
+        {
+        }
+
+        /// <summary>A database of its own, made new with the data set at its first use in the run.</summary>
+        internal BancoSqlServer(string nome) : base(nome, "--sqlserver")
         {
         }
 

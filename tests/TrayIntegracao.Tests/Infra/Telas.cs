@@ -101,5 +101,22 @@ namespace TrayIntegracao.Tests.Infra
             for (int i = 0; i < 5; i++)
                 Application.DoEvents();
         }
+
+        /// <summary>Answers the next folder dialog with pasta, as a user picks it.</summary>
+        public static Timer EscolherPasta(string pasta)
+        {
+            var relogio = new Timer { Interval = 50 };
+            relogio.Tick += (s, e) =>
+            {
+                var janela = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
+                if (janela == null) return;
+                relogio.Stop();
+                var dialogo = (FolderBrowserDialog)janela.GetType().GetField("owner", Privado).GetValue(janela);
+                dialogo.SelectedPath = pasta;
+                janela.DialogResult = DialogResult.OK;
+            };
+            relogio.Start();
+            return relogio;
+        }
     }
 }

@@ -2029,14 +2029,16 @@ namespace TrayIntegracao.Processador
                     {
                         CodigoIxvinia = produto.Codigo,
                         IdTray = idProdutoSite,
-                        CodPlataforma = syncEstoque.CodPlataforma,
-                        EmpresaEstoque = syncEstoque.EmpresaEstoque,
+                        // A product whose stock was never sent has no row yet; it is listed
+                        // for this platform and company, with no last send time.
+                        CodPlataforma = syncEstoque?.CodPlataforma ?? Configuracoes.CodPlataforma,
+                        EmpresaEstoque = syncEstoque?.EmpresaEstoque ?? configGeral.Empresa.Codigo,
                         Descricao = produto.Descricao,
                         EhKitNaTray = product.is_kit.Equals("true", StringComparison.OrdinalIgnoreCase),
                         QuantIxvinia = produto.QuantidadeEstoque,
                         QuantTray = qtdEstoqueTray,
                         Status = status,
-                        UltimaAtu = syncEstoque.DataCriacao
+                        UltimaAtu = syncEstoque?.DataCriacao
                     };
 
                     OnListaEstoque(listaEstoqueObj);
