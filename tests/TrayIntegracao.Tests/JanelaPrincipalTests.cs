@@ -283,19 +283,16 @@ namespace TrayIntegracao.Tests
             }
         }
 
-        [Fact]
-        public void AdsAreImportedFromACsvFile()
+        [Theory]
+        [InlineData("anuncios.csv", "RbArquivoCSV")]
+        [InlineData("anuncios.xlsx", "RbExcel")]
+        public void AdsAreImportedFromAnExcelOrCsvFile(string arquivo, string tipo)
         {
             using (var janela = new JanelaPrincipal())
             {
-                string arquivo = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".csv");
-                File.WriteAllLines(arquivo, new[]
-                {
-                    "CodProduto;CodAnuncio;CodPlataforma;RefProdutoSite;Descricao;RefTecnica;RefComercial;NumFabricante;IdCategoriaSite;Embalagem;AjustePreco;StatusAtivoSite;TipoAtivacao;Unidade;TipoConversao;FatorConversao",
-                    "1003;1;1;;KIT MARTELOS;KIT1;Kit com dois martelos e uma chave;KIT1;5;;0;1;0;KIT;Multiplicador;3"
-                });
-                janela.Campo<RadioButton>("RbArquivoCSV").Checked = true;
-                janela.Campo<TextBox>("TxtArquivo").Text = arquivo;
+                janela.Campo<RadioButton>(tipo).Checked = true;
+                janela.Campo<TextBox>("TxtPastaExcel").Text = "Anuncios";
+                janela.Campo<TextBox>("TxtArquivo").Text = Ambiente.Dados(arquivo);
                 janela.Campo<CheckBox>("ChkCabecalho").Checked = true;
                 janela.Clicar("BtnCarregar");
                 janela.Clicar("BtnProcArq");
