@@ -37,7 +37,7 @@ namespace TrayIntegracao.Tests.Infra
             var conexoes = new Conexoes { UltimaConexao = banco.NomeConexao, UltimaPlataforma = 1 };
             conexoes.ListaBancos.Add(banco);
             Configuracoes.SalvarConfiguracoes(conexoes);
-            ConfigDebug.Fl_Debug = ConfigDebug.Fl_Desenvolvimento = ConfigDebug.Fl_Pedidos = ConfigDebug.Fl_Clientes = ConfigDebug.Fl_Produtos = false;
+            DesligarDepuracao();
 
             Tela = new FrmPrincipal1();
             Tela.Show();
@@ -93,8 +93,16 @@ namespace TrayIntegracao.Tests.Infra
             get { return string.Join("\n", Campo<ListBox>("LbxLogProdutos").Items.Cast<object>()); }
         }
 
+        /// <summary>The debug switches are static: each window starts, and leaves, with them off.</summary>
+        private static void DesligarDepuracao()
+        {
+            ConfigDebug.Fl_Debug = ConfigDebug.Fl_Desenvolvimento = ConfigDebug.Fl_Pedidos = ConfigDebug.Fl_Clientes = ConfigDebug.Fl_Produtos = false;
+            Configuracoes.Fl_Debug = false;
+        }
+
         public void Dispose()
         {
+            DesligarDepuracao();
             Tela.Dispose();
             Caixas.Dispose();
             Loja.Dispose();
