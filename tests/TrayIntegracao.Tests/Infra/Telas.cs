@@ -70,10 +70,15 @@ namespace TrayIntegracao.Tests.Infra
         /// </summary>
         public static Timer QuandoAbrir<T>(Action<T> acao) where T : Form
         {
+            return QuandoAbrir(f => f is T, f => acao((T)f));
+        }
+
+        private static Timer QuandoAbrir(Func<Form, bool> qual, Action<Form> acao)
+        {
             var relogio = new Timer { Interval = 50 };
             relogio.Tick += (s, e) =>
             {
-                var tela = Application.OpenForms.OfType<T>().FirstOrDefault(f => f.Visible);
+                var tela = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && qual(f));
                 if (tela == null) return;
                 relogio.Stop();
                 acao(tela);
@@ -105,18 +110,13 @@ namespace TrayIntegracao.Tests.Infra
         /// <summary>Answers the next folder dialog with pasta, as a user picks it.</summary>
         public static Timer EscolherPasta(string pasta)
         {
-            var relogio = new Timer { Interval = 50 };
-            relogio.Tick += (s, e) =>
+            // Mono's folder dialog runs in a form of its own, which knows its dialog as owner.
+            return QuandoAbrir(f => f.GetType().Name == "DialogForm", janela =>
             {
-                var janela = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "DialogForm");
-                if (janela == null) return;
-                relogio.Stop();
                 var dialogo = (FolderBrowserDialog)janela.GetType().GetField("owner", Privado).GetValue(janela);
                 dialogo.SelectedPath = pasta;
                 janela.DialogResult = DialogResult.OK;
-            };
-            relogio.Start();
-            return relogio;
+            });
         }
     }
 }
