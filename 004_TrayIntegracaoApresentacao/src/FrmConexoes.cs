@@ -480,8 +480,8 @@ namespace TrayIntegracao.Apresentacao
         {
             try
             {
-                // Passwords are encrypted in place on the in-memory entries, which
-                // CarregarConexoes had decrypted for display.
+                // The in-memory entries are encrypted in place for the file and decrypted again
+                // after it is written, so the fields go on showing plain values.
                 this.CriptografarLista(true);
 
                 // These values are read at load and written back unchanged, so saving from this
@@ -490,6 +490,7 @@ namespace TrayIntegracao.Apresentacao
                 this.Con.UltimaPlataforma = this.UltimaPlataforma;
 
                 Configuracoes.SalvarConfiguracoes(this.Con);
+                this.CriptografarLista(false);
 
                 MessageBox.Show("Conexões salvas com sucesso!", "Sucesso!", MessageBoxButtons.OK, MessageBoxIcon.Exclamation);
 

@@ -461,13 +461,15 @@ namespace TrayIntegracao.Apresentacao
                         ultimaConexao = CbxConexoes.Items.Count - 1;
                 }
 
-                if (CbxConexoes.Items.Count > -1)
+                if (CbxConexoes.Items.Count > 0)
                 {
                     if (ultimaConexao > -1) CbxConexoes.SelectedIndex = ultimaConexao;
                     else CbxConexoes.SelectedIndex = 0;
                 }
 
                 var banco = CbxConexoes.SelectedItem as Banco;
+                // With no connection registered there is nothing to test or load.
+                if (banco == null) return;
                 var repBase = new RepositorioBase(banco);
 
                 // The result of the connection test decides whether companies, platforms and
@@ -481,13 +483,11 @@ namespace TrayIntegracao.Apresentacao
                     CarregarPlataformas(banco);
                     CarregarConfigPlataforma();
 
-                    // UltimaPlataforma is compared against the item count but applied as a
-                    // SelectedValue (CodPlataforma). For example, with 3 platforms loaded, a
-                    // stored code of 5 falls back to the first item, while a stored 2 is matched
-                    // by code, not by position.
+                    // UltimaPlataforma is a CodPlataforma: it is selected by value when a listed
+                    // platform has that code, and the first item is selected otherwise.
                     if (Con.UltimaPlataforma > 0 && CbxPlataforma.Items.Count > 0)
                     {
-                        if (Con.UltimaPlataforma > CbxPlataforma.Items.Count) CbxPlataforma.SelectedIndex = 0;
+                        if (!CbxPlataforma.Items.Cast<SincPlataforma>().Any(x => x.CodPlataforma == Con.UltimaPlataforma)) CbxPlataforma.SelectedIndex = 0;
                         else CbxPlataforma.SelectedValue = Con.UltimaPlataforma;
                     }
                     else
@@ -802,11 +802,13 @@ namespace TrayIntegracao.Apresentacao
             TxtCodStatusPedIxvinia.Clear();
             TxtCodOperacao.Clear();
             ChkExpandirItensComposto.Checked = false;
-            ConfigAdd = new ConfiguracoesAdicionais();
+            // The same defaults that CarregarConfigPlataforma gives a loaded configuration.
+            ConfigAdd = new ConfiguracoesAdicionais { GerarEmbalagemPedido = true, NaoConsiderarQtdPendente = false, SetarVendaPresencial = false, ZerarEstoqueVendaBloqueada = false };
             ChkClientes.Checked = false;
             MskDtCliIni.Clear();
             MskDtCliFim.Clear();
-            ConfigAddCli = new ConfiguracoesAdicionaisCliente();
+            TxtCliStatusPed.Clear();
+            ConfigAddCli = new ConfiguracoesAdicionaisCliente { TipoCli = "C" };
         }
         private void TimerAtual_Tick(object sender, EventArgs e)
         {

@@ -54,6 +54,7 @@ namespace TrayIntegracao.Apresentacao {
                     BtnExecutar.Enabled = true;
                     BtnParar.Enabled = false;
                     BtnProcOpcoes.Enabled = true;
+                    BtnProcArq.Enabled = true;
                 }
             }
         }

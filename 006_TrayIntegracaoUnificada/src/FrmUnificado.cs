@@ -25,7 +25,6 @@ namespace TrayIntegracao.Unificada
         /// 214 = 553 when a run starts.
         /// </summary>
         private const int AlturaEmProcesso = 214;
-        private const int AlturaSemProcesso = 339;
         private ProcessadorUnificado processador;
         private string stringConnection = string.Empty;
 
@@ -365,18 +364,18 @@ namespace TrayIntegracao.Unificada
         }
 
         /// <summary>
-        /// Expands only from exactly AlturaSemProcesso, and collapses only when taller, so repeated
-        /// calls do not stack.
+        /// Expands only while the progress panel lies below the client area, and collapses only
+        /// while it lies inside, so repeated calls do not stack whatever the window decorations.
         /// </summary>
         private void ExibirTela(bool exibir)
         {
             if (!exibir)
             {
-                if (Height > AlturaSemProcesso) { Height -= AlturaEmProcesso; }
+                if (ClientSize.Height >= PanProcesso.Bottom) { Height -= AlturaEmProcesso; }
             }
             else
             {
-                if (Height == AlturaSemProcesso) { Height += AlturaEmProcesso; }
+                if (ClientSize.Height < PanProcesso.Bottom) { Height += AlturaEmProcesso; }
             }
         }
 

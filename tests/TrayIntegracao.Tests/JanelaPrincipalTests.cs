@@ -59,6 +59,30 @@ namespace TrayIntegracao.Tests
         }
 
         [Fact]
+        public void PlatformConfiguredFromScratchRunsOrdersWithTheirCustomersAndTheStockCheck()
+        {
+            using (var janela = new JanelaPrincipal(configurada: false))
+            {
+                janela.Marcar("ChkPedidos");
+                foreach (var campo in new[] { "TxtPosicao=1", "TxtIntervalo=5", "TxtIdLoja=123", "TxtUrlApi=" + janela.Loja.UrlApi, "TxtCodeAuth=codigo-autorizacao",
+                    "TxtStatusPed=A ENVIAR", "TxtCodStatusPedImp=5", "TxtCodStatusPedIxvinia=1", "TxtCodOperacao=1" })
+                    janela.Campo<TextBox>(campo.Split('=')[0]).Text = campo.Substring(campo.IndexOf('=') + 1);
+                janela.Campo<MaskedTextBox>("MskDtPedIni").Text = "01/11/2026";
+                janela.Campo<Button>("BtnSalvar").PerformClick();
+                janela.Executar();
+
+                Assert.Equal("MARIA DA SILVA", janela.Banco.Valor("Select RazaoSocial from Entidades Where NumCnpj = '12345678909'"));
+                Assert.NotNull(janela.Banco.Valor("Select CodPedidoGerado from IntegracaoPedido Where NumeroPedidoOrigem = '9001'"));
+
+                janela.Marcar("ChkAtualizarEstoque");
+                janela.Campo<CheckBox>("ChkImpProdutos").Checked = true;
+                janela.Campo<RadioButton>("RbChecarEstoque").Checked = true;
+                janela.Clicar("BtnProcOpcoes");
+                Assert.Equal(1, janela.Campo<DataGridView>("DgvEstoquePendente").Rows.Count);
+            }
+        }
+
+        [Fact]
         public void ErpOrderStatusIsSentAsTheMappedStoreStatus()
         {
             using (var janela = new JanelaPrincipal())
@@ -295,6 +319,9 @@ namespace TrayIntegracao.Tests
                 janela.Campo<TextBox>("TxtArquivo").Text = Ambiente.Dados(arquivo);
                 janela.Campo<CheckBox>("ChkCabecalho").Checked = true;
                 janela.Clicar("BtnCarregar");
+                janela.Clicar("BtnProcArq");
+                // A second import in the same session.
+                janela.Banco.Executar("Update ProdutosAnuncio Set Descricao = 'OUTRA' Where CodProduto = 1003");
                 janela.Clicar("BtnProcArq");
 
                 Assert.Equal("KIT MARTELOS|1|KIT|3.0000", janela.Banco.Valor("Select Descricao || '|' || StatusAtivoSite || '|' || Unidade || '|' || FatorConversao from ProdutosAnuncio Where CodProduto = 1003"));

@@ -39,7 +39,7 @@ namespace TrayIntegracao.Tests
         }
 
         [Fact]
-        public void ConnectionWithoutNameIsNotConfirmed()
+        public void ConnectionWithoutNameIsNotConfirmedAndASavedOneIsChangedWithPlainValues()
         {
             File.Delete(Configuracoes.ArquivoConexoes);
             using (var caixas = new CaixasDeMensagem())
@@ -52,7 +52,23 @@ namespace TrayIntegracao.Tests
 
                 Assert.Contains("Informe um nome para a Conexão!", caixas.Todas);
                 Assert.Contains("Informe o nome da Base de Dados!", caixas.Todas);
+
+                Tela.Campo<TextBox>(tela, "TxtNome").Text = "ERP";
+                Tela.Campo<TextBox>(tela, "TxtBaseDados").Text = "/var/lib/erp.fdb";
+                Tela.Campo<TextBox>(tela, "TxtUsuario").Text = "INTEGRACAO";
+                Tela.Campo<Button>(tela, "BtnConfirmar").PerformClick();
+                Tela.Campo<Button>(tela, "BtnSalvar").PerformClick();
+                Tela.Campo<Button>(tela, "BtnAlterar").PerformClick();
+                Assert.Equal("/var/lib/erp.fdb", Tela.Campo<TextBox>(tela, "TxtBaseDados").Text);
+                Tela.Campo<TextBox>(tela, "TxtSenha").Text = "nova";
+                Tela.Campo<Button>(tela, "BtnConfirmar").PerformClick();
+                Tela.Campo<Button>(tela, "BtnSalvar").PerformClick();
             }
+
+            Assert.DoesNotContain("nova", File.ReadAllText(Configuracoes.ArquivoConexoes));
+            var salvo = Assert.Single(Configuracoes.ObterConfiguracoes().ListaBancos);
+            salvo.Descriptografar();
+            Assert.Equal("/var/lib/erp.fdb|nova", salvo.BaseDados + "|" + salvo.Senha);
         }
 
         [Fact]

@@ -24,7 +24,8 @@ namespace TrayIntegracao.Tests.Infra
         public FrmPrincipal1 Tela { get; }
         public CaixasDeMensagem Caixas { get; } = new CaixasDeMensagem();
 
-        public JanelaPrincipal()
+        /// <param name="configurada">false: the platform has no saved configuration, and nothing is typed or saved.</param>
+        public JanelaPrincipal(bool configurada = true)
         {
             Banco = new BancoSqlServer("testes_janela_" + Interlocked.Increment(ref contador));
             Loja = new ServidorHttp(LojaTray.PortaLivre(), 0, null);
@@ -37,10 +38,12 @@ namespace TrayIntegracao.Tests.Infra
             conexoes.ListaBancos.Add(banco);
             Configuracoes.SalvarConfiguracoes(conexoes);
             DesligarDepuracao();
+            if (!configurada) Banco.Executar("Delete from Filtros");
 
             Tela = new FrmPrincipal1();
             Tela.Show();
             Infra.Tela.Processar();
+            if (!configurada) return;
             Campo<TextBox>("TxtUrlApi").Text = Loja.UrlApi;
             Campo<Button>("BtnSalvar").PerformClick();
         }
