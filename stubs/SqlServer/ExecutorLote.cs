@@ -1,8 +1,8 @@
 // STAND-IN (see Program.cs): runs a T-SQL batch on Firebird as SQL Server would run it: each
 // statement in turn, variables declared, set and selected with their values carried into the
 // following statements as parameters, table variables as work tables (global temporary tables
-// whose rows belong to the connection), exec with a return value, SCOPE_IDENTITY() and every
-// result set and row count of the batch.
+// whose rows belong to the connection), exec with a return value, SCOPE_IDENTITY(), IF, the DDL
+// of the schema check, and every result set and row count of the batch.
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -87,8 +87,29 @@ namespace SqlServerStandIn
                 SelecionarEmVariaveis(t, primeiro + 1);
             else if (palavra.E("SELECT") || palavra.E("INSERT") || palavra.E("UPDATE") || palavra.E("DELETE") || palavra.E("MERGE"))
                 ExecutarComum(TradutorTsql.Traduzir(t), palavra);
+            else if (palavra.E("CREATE") || palavra.E("ALTER"))
+                using (var comando = Comando(TradutorTsql.TraduzirDdl(t)))
+                    comando.ExecuteNonQuery();
+            else if (palavra.E("IF"))
+                Se(t, primeiro + 1);
             else
                 throw new NotSupportedException("Comando não suportado pelo substituto do SQL Server: " + TradutorTsql.Texto(t).Trim());
+        }
+
+        /// <summary>IF condition statement: the statement runs when the condition holds.</summary>
+        private void Se(List<Token> t, int i)
+        {
+            int inicio = -1;
+            for (int j = i, nivel = 0; j < t.Count && inicio < 0; j++)
+            {
+                if (t[j].E("(")) nivel++;
+                else if (t[j].E(")")) nivel--;
+                else if (nivel == 0 && t[j].Tipo == TipoToken.Palavra && TradutorTsql.InicioComando.Any(t[j].E)) inicio = j;
+            }
+            var condicao = TradutorTsql.TraduzirObjectId(t.GetRange(i, inicio - i));
+            var caso = TradutorTsql.Tokenizar("CASE WHEN " + TradutorTsql.Texto(condicao) + " THEN 1 ELSE 0 END");
+            if (Convert.ToInt32(Avaliar(caso)) == 1)
+                ExecutarComando(t.GetRange(inicio, t.Count - inicio));
         }
 
         #region Variables

@@ -214,6 +214,9 @@ namespace TrayApi
                         return Erro(400, "Bad Request", "Dados inválidos", faltando, singular);
                     if (tabela == "brands" && tabelas[tabela].Any(b => (string)b["slug"] == (string)novo["slug"]))
                         return Erro(400, "Bad Request", "Slug already exist", "slug", singular);
+                    // The store answers every product with is_kit; one posted without it is no kit.
+                    if (tabela == "products" && novo["is_kit"] == null)
+                        novo["is_kit"] = "0";
                     novo["id"] = (++ultimoId).ToString();
                     tabelas[tabela].Add(novo);
                     return Ok(201, new JObject { ["message"] = "Created", ["id"] = (string)novo["id"], ["code"] = 201 });

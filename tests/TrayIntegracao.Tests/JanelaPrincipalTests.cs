@@ -169,6 +169,22 @@ namespace TrayIntegracao.Tests
         }
 
         [Fact]
+        public void SchemaCheckOnChoosingTheConnectionRecreatesADroppedTableThatTheStockJobUses()
+        {
+            using (var janela = new JanelaPrincipal())
+            {
+                janela.Banco.Executar("Drop table SincEstoqueProdutoLog");
+                var conexoes = janela.Campo<ComboBox>("CbxConexoes");
+                Tela.Chamar(janela.Tela, "SelectedIndexChanged_Objeto", conexoes, EventArgs.Empty);
+                janela.Marcar("ChkAtualizarEstoque");
+                janela.Executar();
+
+                Assert.Empty(janela.Caixas.Textos);
+                Assert.Equal(1002, Convert.ToInt32(janela.Banco.Valor("Select CodProduto from SincEstoqueProdutoLog")));
+            }
+        }
+
+        [Fact]
         public void StockAndPriceFollowTheUnitConversionOfTheAd()
         {
             using (var janela = new JanelaPrincipal())
@@ -263,6 +279,10 @@ namespace TrayIntegracao.Tests
             using (var janela = new JanelaPrincipal())
             {
                 // The store shows 9 of product 1002 and the ERP has 7; its stock was never sent.
+                // The run exports 1001 with its 10, then the ERP has 4 of it.
+                janela.Marcar("ChkExpProdutos", "ChkAtualizarPrecos");
+                janela.Executar();
+                janela.Banco.Executar("Update EstoqueProduto Set QuantEstoque = 4 Where Empresa = 1 and CodProduto = 1001");
                 janela.Banco.Executar("Delete from SincEstoqueProduto");
                 janela.Marcar("ChkAtualizarEstoque");
                 janela.Campo<CheckBox>("ChkImpProdutos").Checked = true;
@@ -270,8 +290,7 @@ namespace TrayIntegracao.Tests
                 janela.Clicar("BtnProcOpcoes");
 
                 var grade = janela.Campo<DataGridView>("DgvEstoquePendente");
-                Assert.Equal(1, grade.Rows.Count);
-                Assert.Equal(1002, grade.Rows[0].Cells["ColCodIxvinia"].Value);
+                Assert.Equal(new object[] { 1002, 1001 }, grade.Rows.Cast<DataGridViewRow>().Select(r => r.Cells["ColCodIxvinia"].Value));
 
                 string pasta = Path.Combine(Path.GetTempPath(), "divergente_" + Guid.NewGuid().ToString("N"));
                 Directory.CreateDirectory(pasta);
