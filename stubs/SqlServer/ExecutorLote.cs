@@ -116,9 +116,7 @@ namespace SqlServerStandIn
 
         private void Declarar(List<Token> t, int i)
         {
-            var partes = TradutorTsql.Argumentos(
-                new List<Token> { new Token(TipoToken.Simbolo, "(") }.Concat(t.Skip(i)).Concat(new[] { new Token(TipoToken.Simbolo, ")") }).ToList(),
-                0, t.Count - i + 1);
+            var partes = TradutorTsql.Itens(t.Skip(i));
             foreach (var parte in partes)
             {
                 var p = parte.Where(x => !x.Vazio).ToList();
@@ -206,10 +204,7 @@ namespace SqlServerStandIn
                 if (nivel == 0 && t[j].E("FROM")) { from = j; break; }
             }
             int fimLista = from < 0 ? t.Count : from;
-            var lista = new List<Token> { new Token(TipoToken.Simbolo, "(") };
-            lista.AddRange(t.GetRange(i, fimLista - i));
-            lista.Add(new Token(TipoToken.Simbolo, ")"));
-            var itens = TradutorTsql.Argumentos(lista, 0, lista.Count - 1);
+            var itens = TradutorTsql.Itens(t.GetRange(i, fimLista - i));
             for (int k = 0; k < itens.Count; k++)
             {
                 var item = itens[k];

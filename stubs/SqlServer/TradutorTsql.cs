@@ -176,6 +176,15 @@ namespace SqlServerStandIn
             return args;
         }
 
+        /// <summary>The comma-separated items of a run of tokens that has no parentheses around it.</summary>
+        public static List<List<Token>> Itens(IEnumerable<Token> t)
+        {
+            var lista = new List<Token> { new Token(TipoToken.Simbolo, "(") };
+            lista.AddRange(t);
+            lista.Add(new Token(TipoToken.Simbolo, ")"));
+            return Argumentos(lista, 0, lista.Count - 1);
+        }
+
         private static List<Token> Tokens(string sql)
         {
             return Tokenizar(sql);
@@ -704,10 +713,7 @@ namespace SqlServerStandIn
             int add = t.FindIndex(x => x.E("ADD"));
             if (t[add + 1].E("CONSTRAINT"))
                 return Tokens("ALTER TABLE " + tabela + " ADD " + string.Join(" ", t.Skip(add + 1).Where(x => !x.E("CLUSTERED") && !x.E("NONCLUSTERED"))));
-            var lista = new List<Token> { new Token(TipoToken.Simbolo, "(") };
-            lista.AddRange(t.Skip(add + 1));
-            lista.Add(new Token(TipoToken.Simbolo, ")"));
-            return Tokens("ALTER TABLE " + tabela + " " + string.Join(", ", Argumentos(lista, 0, lista.Count - 1).Select(c => "ADD " + DefinicaoColuna(c))));
+            return Tokens("ALTER TABLE " + tabela + " " + string.Join(", ", Itens(t.Skip(add + 1)).Select(c => "ADD " + DefinicaoColuna(c))));
         }
 
         private static string DefinicaoColuna(List<Token> coluna)

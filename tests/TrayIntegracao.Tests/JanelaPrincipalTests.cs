@@ -64,9 +64,13 @@ namespace TrayIntegracao.Tests
             using (var janela = new JanelaPrincipal(configurada: false))
             {
                 janela.Marcar("ChkPedidos");
-                foreach (var campo in new[] { "TxtPosicao=1", "TxtIntervalo=5", "TxtIdLoja=123", "TxtUrlApi=" + janela.Loja.UrlApi, "TxtCodeAuth=codigo-autorizacao",
-                    "TxtStatusPed=A ENVIAR", "TxtCodStatusPedImp=5", "TxtCodStatusPedIxvinia=1", "TxtCodOperacao=1" })
-                    janela.Campo<TextBox>(campo.Split('=')[0]).Text = campo.Substring(campo.IndexOf('=') + 1);
+                var campos = new System.Collections.Generic.Dictionary<string, string>
+                {
+                    ["TxtPosicao"] = "1", ["TxtIntervalo"] = "5", ["TxtIdLoja"] = "123", ["TxtUrlApi"] = janela.Loja.UrlApi, ["TxtCodeAuth"] = "codigo-autorizacao",
+                    ["TxtStatusPed"] = "A ENVIAR", ["TxtCodStatusPedImp"] = "5", ["TxtCodStatusPedIxvinia"] = "1", ["TxtCodOperacao"] = "1"
+                };
+                foreach (var campo in campos)
+                    janela.Campo<TextBox>(campo.Key).Text = campo.Value;
                 janela.Campo<MaskedTextBox>("MskDtPedIni").Text = "01/11/2026";
                 janela.Campo<Button>("BtnSalvar").PerformClick();
                 janela.Executar();
