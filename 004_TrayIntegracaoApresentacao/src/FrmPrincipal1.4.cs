@@ -509,7 +509,9 @@ namespace TrayIntegracao.Apresentacao
                 BtnExecutar.Enabled = false;
                 BtnParar.Enabled = true;
                 BtnProcOpcoes.Enabled = false;
-                // The timer is turned on only here, and PararProcessos turns it off.
+                // The timer is turned on only here, at the interval just validated (minutes, 0 as
+                // 1, as when loading), and PararProcessos turns it off.
+                TimerProcessos.Interval = (intervalo == 0 ? 1 : intervalo) * 60000;
                 TimerProcessos.Enabled = true;
             }
             catch (Exception e)

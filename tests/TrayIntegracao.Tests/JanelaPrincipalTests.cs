@@ -33,6 +33,8 @@ namespace TrayIntegracao.Tests
                 janela.Executar();
 
                 Assert.Equal("MARIA DA SILVA", janela.Banco.Valor("Select RazaoSocial from Entidades Where NumCnpj = '12345678909'"));
+                // The delivery city, Londrina, is only in IBGECidades: it is created from there.
+                Assert.Equal(4113700, Convert.ToInt32(janela.Banco.Valor("Select C.CodIBGE from Entidades E join Cidades C on C.Codigo = E.CodCidadeEntrega Where E.NumCnpj = '12345678909'")));
             }
         }
 
@@ -75,6 +77,7 @@ namespace TrayIntegracao.Tests
                 janela.Campo<Button>("BtnSalvar").PerformClick();
                 janela.Executar();
 
+                Assert.Equal(5 * 60000, janela.Campo<Timer>("TimerProcessos").Interval);
                 Assert.Equal("MARIA DA SILVA", janela.Banco.Valor("Select RazaoSocial from Entidades Where NumCnpj = '12345678909'"));
                 Assert.NotNull(janela.Banco.Valor("Select CodPedidoGerado from IntegracaoPedido Where NumeroPedidoOrigem = '9001'"));
 

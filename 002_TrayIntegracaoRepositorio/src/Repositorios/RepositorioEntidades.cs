@@ -1158,18 +1158,18 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 {
                     var dr = dtbl.Rows[0];
                     codigo = (dr["Codigo"] != DBNull.Value) ? Convert.ToInt32(dr["Codigo"]) : 0;
+                }
 
-                    // A returned row without a code falls back first to the IBGE match and then to
-                    // creating the city from the official name and state.
-                    if (codigo == 0)
-                    {
-                        IBGECidade ibgeCid = GetIBGECidade(nomeCid, ufCid);
-                        if (ibgeCid != null)
-                            codigo = GetCidadePeloIBGE(ibgeCid.CodigoIBGE, tipoConsulta);
+                // When no city is found, this falls back first to the IBGE match and then to
+                // creating the city from the official name and state.
+                if (codigo == 0)
+                {
+                    IBGECidade ibgeCid = GetIBGECidade(nomeCid, ufCid);
+                    if (ibgeCid != null)
+                        codigo = GetCidadePeloIBGE(ibgeCid.CodigoIBGE, tipoConsulta);
 
-                        if (codigo == 0 && ibgeCid != null)
-                            codigo = IncluirCidade(CriarCidade(ibgeCid.CodigoIBGE, ibgeCid.NomeMunicipio, ibgeCid.UFMunicipio));
-                    }
+                    if (codigo == 0 && ibgeCid != null)
+                        codigo = IncluirCidade(CriarCidade(ibgeCid.CodigoIBGE, ibgeCid.NomeMunicipio, ibgeCid.UFMunicipio));
                 }
 
                 return codigo;
