@@ -47,7 +47,10 @@ namespace TrayIntegracao.Modelo
 
         public override int GetHashCode()
         {
-            return base.GetHashCode();
+            unchecked
+            {
+                return (Codigo.GetHashCode() * 397) ^ (Nome == null ? 0 : Nome.GetHashCode());
+            }
         }
     }
 }
