@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Security;
 using System.Text;
 using System.Xml.Serialization;
 
@@ -49,15 +50,15 @@ namespace TrayIntegracao.Modelo
         {
             StringBuilder xml = new StringBuilder();
             xml.Append("\"<ParametrosXml");
-            xml.Append(string.Format(" Aplicacao='{0}'", Aplicacao));
-            xml.Append(string.Format(" Instalacao='{0}'", Instalacao));
-            xml.Append(string.Format(" Versao='{0}'", Versao));
-            xml.Append(string.Format(" Data='{0}'", Data));
-            xml.Append(string.Format(" Download='{0}'", Download));
-            xml.Append(string.Format(" Origem='{0}'", Origem));
+            xml.Append(string.Format(" Aplicacao='{0}'", SecurityElement.Escape(Aplicacao)));
+            xml.Append(string.Format(" Instalacao='{0}'", SecurityElement.Escape(Instalacao)));
+            xml.Append(string.Format(" Versao='{0}'", SecurityElement.Escape(Versao)));
+            xml.Append(string.Format(" Data='{0}'", SecurityElement.Escape(Data)));
+            xml.Append(string.Format(" Download='{0}'", SecurityElement.Escape(Download)));
+            xml.Append(string.Format(" Origem='{0}'", SecurityElement.Escape(Origem)));
             // A bool formats as True or False.
             xml.Append(string.Format(" Update='{0}'", Update));
-            xml.Append(string.Format(" VersaoBase='{0}'", VersaoBase));
+            xml.Append(string.Format(" VersaoBase='{0}'", SecurityElement.Escape(VersaoBase)));
             xml.Append(" />\"");
             return xml.ToString();
         }
@@ -77,14 +78,14 @@ namespace TrayIntegracao.Modelo
 
                 StringBuilder xml = new StringBuilder();
                 xml.Append("<ParametrosXml");
-                xml.Append(string.Format(" Aplicacao='{0}'", Aplicacao));
-                xml.Append(string.Format(" Instalacao='{0}'", Instalacao));
-                xml.Append(string.Format(" Versao='{0}'", Versao));
-                xml.Append(string.Format(" Data='{0}'", Data));
-                xml.Append(string.Format(" Download='{0}'", Download));
-                xml.Append(string.Format(" Origem='{0}'", Origem));
+                xml.Append(string.Format(" Aplicacao='{0}'", SecurityElement.Escape(Aplicacao)));
+                xml.Append(string.Format(" Instalacao='{0}'", SecurityElement.Escape(Instalacao)));
+                xml.Append(string.Format(" Versao='{0}'", SecurityElement.Escape(Versao)));
+                xml.Append(string.Format(" Data='{0}'", SecurityElement.Escape(Data)));
+                xml.Append(string.Format(" Download='{0}'", SecurityElement.Escape(Download)));
+                xml.Append(string.Format(" Origem='{0}'", SecurityElement.Escape(Origem)));
                 xml.Append(string.Format(" Update='{0}'", Update));
-                xml.Append(string.Format(" VersaoBase='{0}'", VersaoBase));
+                xml.Append(string.Format(" VersaoBase='{0}'", SecurityElement.Escape(VersaoBase)));
                 xml.Append(" />");
 
                 // With no encoding given, File.WriteAllText writes UTF-8 without a byte-order
