@@ -124,17 +124,21 @@ namespace TrayIntegracao.Repositorio.ExecutorSql
         /// </summary>
         public override void DeleteConnectionWithTransaction(bool commit)
         {
-            if (Transaction != null)
+            try
             {
-                if (commit)
-                    Transaction.Commit();
-                else
-                    Transaction.Rollback();
-
-                Transaction = null;
+                if (Transaction != null)
+                {
+                    if (commit)
+                        Transaction.Commit();
+                    else
+                        Transaction.Rollback();
+                }
             }
-
-            DeleteConnection();
+            finally
+            {
+                Transaction = null;
+                DeleteConnection();
+            }
         }
     }
 }
