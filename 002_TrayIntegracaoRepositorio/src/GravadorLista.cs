@@ -130,7 +130,7 @@ namespace TrayIntegracao.Repositorio
                     CopiaDadosArq.Close();
                     CopiaDadosArq.Dispose();
 
-                    if (ler.Contains(DateTime.Now.ToShortDateString()))
+                    if (ler != null && ler.Contains(DateTime.Now.ToShortDateString()))
                     {
                         return true;
                     }
