@@ -149,8 +149,8 @@ namespace TrayIntegracao.Repositorio
                     CopiaDadosArq.Dispose();
 
                     // This is a substring match on the first line only. An existing but empty file
-                    // makes ReadLine return null, which ends in an ApplicationException.
-                    if (ler.Contains(DateTime.Now.ToShortDateString()))
+                    // makes ReadLine return null and counts as not from today.
+                    if (ler != null && ler.Contains(DateTime.Now.ToShortDateString()))
                     {
                         return true;
                     }
