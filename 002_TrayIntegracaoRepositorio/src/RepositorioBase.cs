@@ -83,7 +83,7 @@ namespace TrayIntegracao.Repositorio
 
             StringBuilder builder = new StringBuilder();
             builder.AppendLine(" " + and + " (" + prefix + "StatusTransacao = 3 ");
-            builder.AppendLine(" and " + metodo + "(" + prefix + "TransacaoEmpresas, " + posicaoTransacao + ", 1) = 'x'");
+            builder.AppendLine(" and " + metodo + "(" + prefix + "TransacaoEmpresas, " + posicaoTransacao + ", 1) = 'x')");
 
             return builder.ToString();
         }
