@@ -180,7 +180,7 @@ namespace TrayIntegracao.Repositorio
                 if (Banco.TipoServidor == TipoBanco.Firebird)
                 {
                     var bytes = (dt.Rows[0]["Filtros"] != DBNull.Value) ? (byte[])dt.Rows[0]["Filtros"] : null;
-                    filtro.Registro = ConvertXmlString(bytes);
+                    filtro.Registro = (bytes != null) ? ConvertXmlString(bytes) : string.Empty;
                 }
                 else
                     filtro.Registro = (dt.Rows[0]["Filtros"] != DBNull.Value) ? dt.Rows[0]["Filtros"].ToString() : string.Empty;
