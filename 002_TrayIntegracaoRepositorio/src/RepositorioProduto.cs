@@ -479,9 +479,9 @@ namespace TrayIntegracao.Repositorio
                     }
 
                     // With SomarEstoque the value is assigned, not accumulated, so when several
-                    // rows come back the last row decides. Preference order is the similar total
-                    // when it is positive and similars count, else the grade total when it is
-                    // positive, else the product's own total. Example: total 20, pending 4,
+                    // rows come back the last row decides. The product's own total gets the similar
+                    // total added when it is positive and similars count; else a positive grade
+                    // total replaces it. Example: total 20, pending 4,
                     // incoming 5 with ConsiderarReservaEntrada gives 20 - 4 + 5 = 21.
                     if (ConfiguracaoGeral.ConfigProduto.SomarEstoque)
                     {
@@ -499,8 +499,8 @@ namespace TrayIntegracao.Repositorio
 
                             if (quantTotalSimilar > 0)
                             {
-                                estoqueDisponivel = quantTotalSimilar - quantPendente;
-                                estoqueDisponivelReal = quantTotalSimilarReal - quantPendenteReal;
+                                estoqueDisponivel += quantTotalSimilar;
+                                estoqueDisponivelReal += quantTotalSimilarReal;
 
                                 if (ConfiguracaoGeral.ConfigProduto.ConsiderarReservaEntrada.GetValueOrDefault(false))
                                 {
@@ -1595,12 +1595,15 @@ namespace TrayIntegracao.Repositorio
                     // updates its sync row or inserts one.
                     strSql.AppendLine("EXECUTE BLOCK");
                     strSql.AppendLine("    (");
-                    strSql.AppendLine("      parEmpresa INT = :CodEmpresa,");
-                    strSql.AppendLine("      parPlataforma INT = :CodPlataforma");
+                    strSql.AppendLine("      parEmpresa INT = @CodEmpresa,");
+                    strSql.AppendLine("      parPlataforma INT = @CodPlataforma");
                     strSql.AppendLine("    ) AS");
                     strSql.AppendLine("  DECLARE VARIABLE VAR_COD_PAI INT;");
                     strSql.AppendLine("  DECLARE VARIABLE VAR_EXISTE INT;");
+                    strSql.AppendLine("  DECLARE VARIABLE VAR_EMP_ESTOQUE INT;");
                     strSql.AppendLine("BEGIN");
+                    strSql.AppendLine("   SELECT EMPRESAESTOQUE FROM EMPRESAS WHERE CODIGO = :parEmpresa");
+                    strSql.AppendLine("     INTO :VAR_EMP_ESTOQUE;");
                     strSql.AppendLine("   FOR");
                     strSql.AppendLine("      SELECT DISTINCT GRADE.CODPRODUTOPRINC");
                     strSql.AppendLine("        FROM SINCESTOQUEPRODUTO SINC");
@@ -1620,8 +1623,7 @@ namespace TrayIntegracao.Repositorio
                     strSql.AppendLine("     SELECT COUNT(*) ");
                     strSql.AppendLine("       FROM SINCESTOQUEPRODUTO ");
                     strSql.AppendLine("     WHERE CODPRODUTO = :VAR_COD_PAI ");
-                    strSql.AppendLine("     LEFT JOIN EMPRESAS EMP ON EMP.CODIGO = :parEmpresa");
-                    strSql.AppendLine("       AND EMPRESAESTOQUE = EMP.EMPRESAESTOQUE");
+                    strSql.AppendLine("       AND EMPRESAESTOQUE = :VAR_EMP_ESTOQUE");
                     strSql.AppendLine("       AND CODPLATAFORMA = :parPlataforma");
                     strSql.AppendLine("       INTO :VAR_EXISTE;");
                     strSql.AppendLine("");
@@ -1630,17 +1632,17 @@ namespace TrayIntegracao.Repositorio
                     strSql.AppendLine("            SET FLAGATUALIZADO = 0,");
                     strSql.AppendLine("            DATACRIACAO = CURRENT_TIMESTAMP");
                     strSql.AppendLine("          WHERE CODPRODUTO = :VAR_COD_PAI");
-                    strSql.AppendLine("            AND EMPRESAESTOQUE = :parEmpresa");
+                    strSql.AppendLine("            AND EMPRESAESTOQUE = :VAR_EMP_ESTOQUE");
                     strSql.AppendLine("            AND CODPLATAFORMA = :parPlataforma;");
                     strSql.AppendLine("     ELSE");
                     strSql.AppendLine("        INSERT INTO SINCESTOQUEPRODUTO (CODPRODUTO, EMPRESAESTOQUE, CODPLATAFORMA");
                     strSql.AppendLine("                                      , DATACRIACAO, FLAGATUALIZADO)");
-                    strSql.AppendLine("            VALUES (:VAR_COD_PAI, :parEmpresa, :parPlataforma, CURRENT_TIMESTAMP, 0);");
+                    strSql.AppendLine("            VALUES (:VAR_COD_PAI, :VAR_EMP_ESTOQUE, :parPlataforma, CURRENT_TIMESTAMP, 0);");
                     strSql.AppendLine("     END");
                     strSql.AppendLine("   END");
 
-                    // Parameter keys here carry no '@', matching the :CodEmpresa and
-                    // :CodPlataforma names used in the block.
+                    // FirebirdClient binds the block's @CodEmpresa and @CodPlataforma inputs to
+                    // these keys, which carry no '@'.
                     parans.Add("CodEmpresa", ConfiguracaoGeral.Empresa.Codigo);
                     parans.Add("CodPlataforma", DTO.Configuracoes.CodPlataforma);
                 }
@@ -2804,6 +2806,7 @@ namespace TrayIntegracao.Repositorio
             if (ConfiguracaoGeral.ConfigProduto.SomarEstoque)
             {
                 estoque = estoqueSomaProduto;
+                estoqueReal = estoqueSomaProdutoReal;
 
                 if (!ConfiguracaoGeral.ConfigProduto.SomenteProdutoPrincipal)
                 {

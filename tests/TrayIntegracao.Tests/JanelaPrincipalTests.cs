@@ -172,6 +172,14 @@ namespace TrayIntegracao.Tests
 
                 Assert.Equal("10", (string)NaLoja(janela, "products", "id", "501")["stock"]);
                 Assert.Equal(1, Convert.ToInt32(janela.Banco.Valor("Select FlagAtualizado from SincEstoqueProduto Where CodProduto = 1002")));
+                // With the hammer as its similar, the hammer's 10 + 5 is added to its own 7 + 3
+                janela.Banco.Executar("Update Produtos Set CodSimilaridade = 7 Where Codigo in (1001, 1002)");
+                janela.Banco.Executar("Insert into ProdutosSimilares (CodSimilaridade, CodProduto) values (7, 1001)");
+                janela.Banco.Executar("Insert into ProdutosSimilares (CodSimilaridade, CodProduto) values (7, 1002)");
+                janela.Banco.Executar("Update SincEstoqueProduto Set FlagAtualizado = 0 Where CodProduto = 1002");
+                janela.Executar();
+
+                Assert.Equal("25", (string)NaLoja(janela, "products", "id", "501")["stock"]);
             }
         }
 
