@@ -35,6 +35,8 @@ namespace TrayIntegracao.Tests
                 Assert.Equal("MARIA DA SILVA", janela.Banco.Valor("Select RazaoSocial from Entidades Where NumCnpj = '12345678909'"));
                 // The delivery city, Londrina, is only in IBGECidades: it is created from there.
                 Assert.Equal(4113700, Convert.ToInt32(janela.Banco.Valor("Select C.CodIBGE from Entidades E join Cidades C on C.Codigo = E.CodCidadeEntrega Where E.NumCnpj = '12345678909'")));
+                // Her billing address is number 1500 of the street where she lives at 1000.
+                Assert.Equal("1500", janela.Banco.Valor("Select NumeroEnderecoCob from Entidades Where NumCnpj = '12345678909'"));
             }
         }
 

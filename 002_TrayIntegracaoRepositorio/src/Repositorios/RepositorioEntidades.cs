@@ -101,7 +101,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 parametros.Add("@Operacao", ent.CodOperacao);
                 parametros.Add("@Atividade", ent.CodAtividade);
                 parametros.Add("@LogCob", ent.LogradouroCob.Trim());
-                parametros.Add("@NumEndCob", ent.NumeroEndereco.Trim());
+                parametros.Add("@NumEndCob", ent.NumeroEnderecoCob.Trim());
                 parametros.Add("@ComplCob", ent.ComplementoCobranca.Trim());
                 parametros.Add("@BaiCob", ent.BairroCob.Trim());
                 parametros.Add("@CidCob", ent.CodCidadeCob);
@@ -188,7 +188,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 parametros.Add("@Telefone2", ent.Telefone2);
                 parametros.Add("@Email", ent.Email);
                 parametros.Add("@LogCob", ent.LogradouroCob.Trim());
-                parametros.Add("@NumEndCob", ent.NumeroEndereco.Trim());
+                parametros.Add("@NumEndCob", ent.NumeroEnderecoCob.Trim());
                 parametros.Add("@ComplCob", ent.ComplementoCobranca.Trim());
                 parametros.Add("@BaiCob", ent.BairroCob.Trim());
                 parametros.Add("@CidCob", ent.CodCidadeCob);
@@ -712,8 +712,8 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 {
                     sql.AppendLine("Select CodigoIBGE, NomeMunicipio, UFMunicipio ");
                     sql.AppendLine("from IBGECidades ");
-                    sql.AppendLine("where UPPER(select * from RetiraCaracteresEspeciais(NomeMunicipio)) = ");
-                    sql.AppendLine("  UPPER(Select * from RetiracaracteresEspeciais(@Nome))");
+                    sql.AppendLine("where UPPER((select * from RetiraCaracteresEspeciais(NomeMunicipio))) = ");
+                    sql.AppendLine("  UPPER((Select * from RetiracaracteresEspeciais(@Nome)))");
                 }
                 else
                 {
@@ -766,7 +766,10 @@ namespace TrayIntegracao.Repositorio.Repositorios
                         break;
                 }
 
-                sql.AppendLine("Select Top 1 Cid.Codigo, ");
+                if (configBanco.TipoServidor == TipoBanco.Firebird)
+                    sql.AppendLine("Select First 1 Cid.Codigo, ");
+                else
+                    sql.AppendLine("Select Top 1 Cid.Codigo, ");
                 sql.AppendLine("(Select count(1) from Entidades E");
                 sql.AppendLine("  where " + campo + " = Cid.Codigo) as Quantidade ");
                 sql.AppendLine("from Cidades Cid ");
@@ -946,16 +949,16 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 Dictionary<string, object> parametros = new Dictionary<string, object>();
                 int codigo = 0;
 
-                sql.AppendLine("Select IsNull(C.Codigo, 0) as Codigo, ");
-                sql.AppendLine(" IsNull(C.Nome, '') as Nome, ");
-                sql.AppendLine(" IsNull(C.CodEstado, '') as CodEstado, ");
-                sql.AppendLine(" IsNull(C.CodIBGE, 0) as CodIBGE ");
+                sql.AppendLine("Select Coalesce(C.Codigo, 0) as Codigo, ");
+                sql.AppendLine(" Coalesce(C.Nome, '') as Nome, ");
+                sql.AppendLine(" Coalesce(C.CodEstado, '') as CodEstado, ");
+                sql.AppendLine(" Coalesce(C.CodIBGE, 0) as CodIBGE ");
 
                 if (configBanco.TipoServidor == TipoBanco.Firebird)
                 {
                     sql.AppendLine("from Cidades C ");
                     sql.AppendLine("left join IBGECidades IB on IB.CodigoIBGE = C.CodIBGE ");
-                    sql.AppendLine("where UPPER(select retorno from retiracaracteresespeciais(nome)) = @Nome ");
+                    sql.AppendLine("where UPPER((select retorno from retiracaracteresespeciais(nome))) = @Nome ");
                 }
                 else
                 {
@@ -1137,14 +1140,17 @@ namespace TrayIntegracao.Repositorio.Repositorios
                         break;
                 }
 
-                sql.AppendLine("Select Top 1 Cid.Codigo, Cid.Nome, Cid.CodEstado, Cid.CodIbge, ");
+                if (configBanco.TipoServidor == TipoBanco.Firebird)
+                    sql.AppendLine("Select First 1 Cid.Codigo, Cid.Nome, Cid.CodEstado, Cid.CodIbge, ");
+                else
+                    sql.AppendLine("Select Top 1 Cid.Codigo, Cid.Nome, Cid.CodEstado, Cid.CodIbge, ");
                 sql.AppendLine("(Select count(1) from Entidades E");
                 sql.AppendLine("  where " + campo + " = Cid.Codigo) as Quantidade ");
                 sql.AppendLine("from Cidades Cid ");
                 if (configBanco.TipoServidor == TipoBanco.Firebird)
                 {
                     sql.AppendLine("where (Select retorno from RetiraCaracteresEspeciais(Cid.Nome)) = ");
-                    sql.AppendLine(" (Select retorno1 from RetiraCaracteresEspeciais(@Nome))");
+                    sql.AppendLine(" (Select retorno from RetiraCaracteresEspeciais(@Nome))");
                 }
                 else
                     sql.AppendLine("where dbo.RetiraCaracteresEspeciais(Cid.Nome) = dbo.RetiraCaracteresEspeciais(@Nome)");
