@@ -307,9 +307,9 @@ namespace TrayIntegracao.Repositorio.Repositorios
 			try
 			{
 				if (configBanco.TipoServidor == TipoBanco.Firebird)				
-					sqlItens.AppendLine("Select * from IntegracaoPedidoItens where IdRegistroPedido = @Id");				
+					sqlItens.AppendLine("Select * from IntegracaoPedidoItem where IdRegistroPedido = @Id");				
 				else
-					sqlItens.AppendLine("Select * from IntegracaoPedidoItens with(nolock) where IdRegistroPedido = @Id");				
+					sqlItens.AppendLine("Select * from IntegracaoPedidoItem with(nolock) where IdRegistroPedido = @Id");				
 
 				parItens.Add("@Id", idRegistro);
 				DataTable table = this.ExecutorSql.GetDataTable(sqlItens.ToString(), parItens);
