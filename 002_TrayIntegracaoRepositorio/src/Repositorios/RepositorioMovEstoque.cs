@@ -14,6 +14,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
     public class RepositorioMovEstoque : RepositorioBase
     {
         private readonly Banco ConfigBanco;
+        private Executor ExecutorTransacao;
         public RepositorioMovEstoque(Banco config)
             : base(config)
         {
@@ -185,6 +186,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
             Dictionary<string, object> parametros = new Dictionary<string, object>();
             int flagMovEstoque = 1;
             int codTipoEstoque = 0;
+            ExecutorTransacao = executor;
             // Spliced as text into the sub-entry SQL.
             string pegaData = (Banco.TipoServidor == TipoBanco.Firebird) ? "current_date" : "GetDate()";
 
@@ -292,7 +294,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
                     parametros.Add("@AliqIpi", item.AliqIPI);
                     // Sub-entries and the counter follow only when the executor reports success
                     // for the item insert.
-                    if (ExecutorSql.ExecuteTransactionWithoutOpenConnection(sql.ToString(), parametros))
+                    if (executor.ExecuteTransactionWithoutOpenConnection(sql.ToString(), parametros))
                     {
                         if (item.EstoqueAux != null && item.EstoqueAux.Count > 0)
                             IncluirSubItensWithTransaction(numLancamento, item, ref tipoMovimento, ref flagMovEstoque, ref pegaData);
@@ -526,7 +528,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 parametros.Add("@CodOperacaoFiscal", ConfiguracaoGeral.ConfigPedido.CodOperacaoFiscal);
                 parametros.Add("@Empresa", ConfiguracaoGeral.Empresa.Codigo);
                 // The boolean result is ignored, so a failed sub-entry does not stop the loop.
-                ExecutorSql.ExecuteTransactionWithoutOpenConnection(sql.ToString(), parametros);
+                ExecutorTransacao.ExecuteTransactionWithoutOpenConnection(sql.ToString(), parametros);
                 parametros.Clear();
             }
         }
@@ -557,7 +559,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
             parametros.Add("@Qtd", item.QuantPedida);
             try
             {
-                ExecutorSql.ExecuteTransactionWithoutOpenConnection(sql.ToString(), parametros);
+                ExecutorTransacao.ExecuteTransactionWithoutOpenConnection(sql.ToString(), parametros);
             }
             catch
             { }
