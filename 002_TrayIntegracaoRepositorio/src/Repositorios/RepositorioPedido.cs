@@ -158,7 +158,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
         }
 
         /// <summary>
-        /// Only CodPedido filters this update, so every Empresa's order with that code is affected.
+        /// CodPedido and Empresa filter this update, so only that company's order is affected.
         /// </summary>
         public bool AtualizarStatusTransacao(PedidoDTO _pedido)
         {
@@ -170,8 +170,10 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 sql.AppendLine(ComandoSetarStatusTransacao(string.Empty));
 
                 sql.AppendLine(" Where CodPedido = @CodPedido");
+                sql.AppendLine("   and Empresa = @Empresa");
 
                 parametros.Add("@CodPedido", _pedido.CodPedido);
+                parametros.Add("@Empresa", _pedido.Empresa);
 
                 return ExecutorSql.ExecuteNonQuery(sql.ToString(), parametros) > 0;
             }
@@ -394,16 +396,29 @@ namespace TrayIntegracao.Repositorio.Repositorios
                         parametros.Add("@Empresa", pedido.Empresa);
                         parametros.Add("@CodPedido", pedido.CodPedido);
 
-                        foreach (ObsPedidos obs in pedido.ListaObservacoes)
+                        if (pedido.ListaObservacoes != null && pedido.ListaObservacoes.Count > 0)
                         {
-                            // Add on the first entry, overwrite afterwards, so one dictionary
-                            // serves every row. With entries of Sequencia 1 and 2, two inserts
-                            // run, each with that entry's values. Text is trimmed on this path.
-                            if (!parametros.ContainsKey("@Sequencia")) parametros.Add("@Sequencia", obs.Sequencia); else parametros["@Sequencia"] = obs.Sequencia;
-                            if (!parametros.ContainsKey("@Obs")) parametros.Add("@Obs", obs.Observacoes.Trim()); else parametros["@Obs"] = obs.Observacoes.Trim();
-                            if (!parametros.ContainsKey("@FlagImpPedido")) parametros.Add("@FlagImpPedido", obs.FlagImpPedido); else parametros["@FlagImpPedido"] = obs.FlagImpPedido;
-                            if (!parametros.ContainsKey("@FlagImpNota")) parametros.Add("@FlagImpNota", obs.FlagImpNota); else parametros["@FlagImpNota"] = obs.FlagImpNota;
-                            if (!parametros.ContainsKey("@Origem")) parametros.Add("@Origem", obs.Origem); else parametros["@Origem"] = obs.Origem;
+                            foreach (ObsPedidos obs in pedido.ListaObservacoes)
+                            {
+                                // Add on the first entry, overwrite afterwards, so one dictionary
+                                // serves every row. With entries of Sequencia 1 and 2, two inserts
+                                // run, each with that entry's values. Text is trimmed on this path.
+                                if (!parametros.ContainsKey("@Sequencia")) parametros.Add("@Sequencia", obs.Sequencia); else parametros["@Sequencia"] = obs.Sequencia;
+                                if (!parametros.ContainsKey("@Obs")) parametros.Add("@Obs", obs.Observacoes.Trim()); else parametros["@Obs"] = obs.Observacoes.Trim();
+                                if (!parametros.ContainsKey("@FlagImpPedido")) parametros.Add("@FlagImpPedido", obs.FlagImpPedido); else parametros["@FlagImpPedido"] = obs.FlagImpPedido;
+                                if (!parametros.ContainsKey("@FlagImpNota")) parametros.Add("@FlagImpNota", obs.FlagImpNota); else parametros["@FlagImpNota"] = obs.FlagImpNota;
+                                if (!parametros.ContainsKey("@Origem")) parametros.Add("@Origem", obs.Origem); else parametros["@Origem"] = obs.Origem;
+
+                                ExecutorSql.ExecuteTransactionWithoutOpenConnection(sql.ToString(), parametros);
+                            }
+                        }
+                        else
+                        {
+                            parametros.Add("@Sequencia", 1);
+                            parametros.Add("@Obs", pedido.Observacoes);
+                            parametros.Add("@FlagImpPedido", 1); //1-Sim, 0-Não
+                            parametros.Add("@FlagImpNota", 0); //1-Sim, 0-Não
+                            parametros.Add("@Origem", 0); // 0-Default
 
                             ExecutorSql.ExecuteTransactionWithoutOpenConnection(sql.ToString(), parametros);
                         }
@@ -885,7 +900,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
             {
                 sql.AppendLine("Select L.CodLote, L.Localizacao,");
                 sql.AppendLine("       Case When L.FlagBloqVenda = 0");
-                sql.AppendLine("                 Then isnull(L.QuantEstoque - L.QuantReservada,0)");
+                sql.AppendLine("                 Then " + func + "(L.QuantEstoque - L.QuantReservada,0)");
                 sql.AppendLine("                 Else 0 End as QuantDisponivel,");
                 sql.AppendLine("       L.QuantEstoque,");
                 sql.AppendLine("       L.QuantReservada,");
