@@ -176,7 +176,7 @@ namespace TrayIntegracao.Repositorio.Repositorios
             sql.AppendLine("                 left join EstoqueProduto EPAux " + nolock + " on EPAux.CodProduto = SimAux.CodProduto");
             sql.AppendLine("                                               and EPAux.Empresa = Emp.EmpresaEstoque");
             sql.AppendLine("                 where SimAux.CodSimilaridade = Prod.CodSimilaridade), 0) as QuantEstoqueSimilar,");
-            sql.AppendLine("    " + servIsNull + "((Select Top 1 CodigoBarra from CodigoBarraProdutos " + nolock + " ");
+            sql.AppendLine("    " + servIsNull + "((Select " + (Banco.TipoServidor == TipoBanco.Firebird ? "First 1" : "Top 1") + " CodigoBarra from CodigoBarraProdutos " + nolock + " ");
             sql.AppendLine("             where CodProduto = Prod.Codigo and FlagPrincipal = 1), '') as CodigoBarras, ");
             // Unlike QuantEstoque, these totals span every company in the list built above.
             sql.AppendLine("    Coalesce((Select (Sum(TotEstVar.QuantEstoque) - Sum(TotEstVar.QuantReservada))");
