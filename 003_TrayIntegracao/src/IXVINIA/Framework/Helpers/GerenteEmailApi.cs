@@ -87,10 +87,12 @@ namespace IXVINIA.Framework.Helpers
                     ArquivoAnexoIxvinia aa = new ArquivoAnexoIxvinia();
                     aa.NomeArquivo = att.Name;
                     aa.Arquivo = new byte[att.ContentStream.Length];
-                    // The buffer is sized to the full stream Length, but reading starts at the
-                    // stream's current position. Convert.ToInt32 throws OverflowException for
-                    // streams over int.MaxValue bytes.
-                    att.ContentStream.Read(aa.Arquivo, 0, Convert.ToInt32(att.ContentStream.Length));
+                    // The buffer is sized to the full stream Length and is filled from the
+                    // start of the stream, one Read after another until it is full.
+                    att.ContentStream.Position = 0;
+                    int lido = 0, n;
+                    while (lido < aa.Arquivo.Length && (n = att.ContentStream.Read(aa.Arquivo, lido, aa.Arquivo.Length - lido)) > 0)
+                        lido += n;
 
                     // Anexos stays null unless at least one attachment is given.
                     if (emailReq.Anexos == null)
