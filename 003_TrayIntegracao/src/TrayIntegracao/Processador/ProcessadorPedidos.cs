@@ -1008,10 +1008,10 @@ namespace TrayIntegracao.Processador
                         string tempComplemento = enderecoEntrega.complement.Trim();
                         gravarEndEntrega = (intCepNovo > 0 && intCepNovo != intCepAntigo) ||
                             (codCidade > 0 && codCidade != entidade.CodCidade) ||
-                            enderecoEntrega.address.Trim().Equals(entidade.LogradouroEntrega, StringComparison.OrdinalIgnoreCase) ||
-                            enderecoEntrega.number.Trim().Equals(entidade.NumeroEnderecoEntrega, StringComparison.OrdinalIgnoreCase) ||
-                            (!string.IsNullOrEmpty(tempComplemento) && tempComplemento.Equals(entidade.ComplementoEntrega, StringComparison.OrdinalIgnoreCase)) ||
-                            enderecoEntrega.neighborhood.Trim().Equals(entidade.BairroEntrega, StringComparison.OrdinalIgnoreCase);
+                            !enderecoEntrega.address.Trim().Equals(entidade.LogradouroEntrega, StringComparison.OrdinalIgnoreCase) ||
+                            !enderecoEntrega.number.Trim().Equals(entidade.NumeroEnderecoEntrega, StringComparison.OrdinalIgnoreCase) ||
+                            (!string.IsNullOrEmpty(tempComplemento) && !tempComplemento.Equals(entidade.ComplementoEntrega, StringComparison.OrdinalIgnoreCase)) ||
+                            !enderecoEntrega.neighborhood.Trim().Equals(entidade.BairroEntrega, StringComparison.OrdinalIgnoreCase);
                     }
                 }
 
@@ -1383,7 +1383,11 @@ namespace TrayIntegracao.Processador
 
                 // IncluirMovEstoque is called only when ListaItens holds items.
                 if (pedido.ListaItens.Count > 0)
+                {
                     flagGerou = repositorioMovEstoque.IncluirMovEstoque(pedido);
+                    if (!flagGerou)
+                        return false;
+                }
 
                 if (pedido.CodPedido > 0)
                     flagGerou = true;
@@ -1516,8 +1520,10 @@ namespace TrayIntegracao.Processador
                             // B is 1 unit costing 30, so the total is 50. A gets 20/50/2 = 0.2,
                             // which is 20.00 per unit and 40.00 for 2 units. B gets 30/50/1 = 0.6,
                             // which is 60.00. The two add back to 100.00. If every component costs
-                            // zero, this divides by zero and throws DivideByZeroException.
-                            decimal vlRatear = valorCustoComponente / custoTotalKit / componenteKit.QuantComposicao;
+                            // zero, the kit price is split equally among the components.
+                            decimal vlRatear = custoTotalKit != 0
+                                ? valorCustoComponente / custoTotalKit / componenteKit.QuantComposicao
+                                : 1m / listaComponentesKit.Count / componenteKit.QuantComposicao;
                             decimal vrComponente = Math.Round(valorVenda * vlRatear, 2);
 
                             decimal quantidadePedida = quantidade * componenteKit.QuantComposicao;
