@@ -373,6 +373,8 @@ namespace TrayIntegracao.Processador
                     {
                         mensagem = $"Anúncio {anuncio.CodAnuncio} do Produto {anuncio.CodProduto} na Plataforma {anuncio.CodPlataforma}" +
                                 $" não foi {((novo) ? "criado" : "alterado")}";
+                        OnLog?.Invoke(mensagem);
+                        gravadorLog.GravarLog(mensagem);
                         continue;
                     }
 
