@@ -158,12 +158,12 @@ namespace TrayIntegracao.Processador
             if (ThreadPrincipal != null)
                 ThreadPrincipal.Abort();
             ThreadPrincipal = new Thread(() => RealizarProcessoOpcoes(opcoes)) {IsBackground = true};
-            ThreadPrincipal.Start();
+            // This raise happens before the entry is added, so ProcessoAtivo stays true on
+            // return while the thread keeps running.
+            OnFimProcesso(true);
             listaProcessosAtivos.Add(listaProcessosAtivos.Count + 1);
             if (listaProcessosAtivos.Count > 0) ProcessoAtivo = true;
-            // This raise removes the entry added just above. ProcessoAtivo is therefore false
-            // again on return while the thread keeps running.
-            OnFimProcesso(ProcessoAtivo);
+            ThreadPrincipal.Start();
         }
 
         public void ImportarAnunciosExcel(List<ProdutoAnuncio> lista)
@@ -174,10 +174,10 @@ namespace TrayIntegracao.Processador
                 if (ThreadPrincipal != null)
                     ThreadPrincipal.Abort();
                 ThreadPrincipal = new Thread(() => RealizarImportacao(lista)) { IsBackground = true };
-                ThreadPrincipal.Start();
+                OnFimProcesso(true);
                 listaProcessosAtivos.Add(listaProcessosAtivos.Count + 1);
                 if (listaProcessosAtivos.Count > 0)   ProcessoAtivo = true;
-                OnFimProcesso(ProcessoAtivo);
+                ThreadPrincipal.Start();
             }
             catch (Exception ex)
             {
@@ -195,13 +195,13 @@ namespace TrayIntegracao.Processador
                 if (ThreadPrincipal != null)
                     ThreadPrincipal.Abort();
                 ThreadPrincipal = new Thread(() => RealizarImportacaoImagens(imagens)) { IsBackground = true };
-                ThreadPrincipal.Start();
+                OnFimProcesso(true);
                 listaProcessosAtivos.Add(listaProcessosAtivos.Count + 1);
 
                 if (listaProcessosAtivos.Count > 0) 
                     ProcessoAtivo = true;
 
-                OnFimProcesso(ProcessoAtivo);
+                ThreadPrincipal.Start();
             }
             catch (Exception ex)
             {
