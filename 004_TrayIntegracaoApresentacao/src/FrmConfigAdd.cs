@@ -232,6 +232,8 @@ namespace TrayIntegracao.Apresentacao
                     foreach (var item in LbxLista.Items)
                     {
                         var linha = item.ToString().Split('=');
+                        if (BtnAdicionar.Tag.ToString().Equals("Alterar") && ReferenceEquals(item, LbxLista.SelectedItem))
+                            continue;
                         if (linha != null && linha.Length > 0 && linha[0] == TxtCodigoTray.Text.Trim())
                         {
                             MessageBox.Show("Você já inseriu esse dia!", "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
@@ -282,6 +284,8 @@ namespace TrayIntegracao.Apresentacao
                     foreach (var item in LbxLista.Items)
                     {
                         var linha = item.ToString().Split('=');
+                        if (BtnAdicionar.Tag.ToString().Equals("Alterar") && ReferenceEquals(item, LbxLista.SelectedItem))
+                            continue;
                         if (linha.Length > 1 && linha[1] == TxtCodigoIxvinia.Text.Trim())
                         {
                             if (MessageBox.Show("Status já atribuido para o dia " + linha[0] + ". Deseja inserir assim mesmo?", "Atenção!", MessageBoxButtons.YesNo, MessageBoxIcon.Question, MessageBoxDefaultButton.Button2) == DialogResult.No)

@@ -90,6 +90,26 @@ namespace TrayIntegracao.Tests
         }
 
         [Fact]
+        public void CustomStatusIsChangedInPlaceOnItsOwnDay()
+        {
+            using (var caixas = new CaixasDeMensagem())
+            using (var tela = new FrmConfigAdd())
+            {
+                tela.SetarConfigAdd(new ConfiguracoesAdicionais { StatusPersonalizados = new List<string> { "5=10" } });
+                tela.Show();
+                Tela.Campo<ComboBox>(tela, "CbxOpcoes").SelectedIndex = (int)EnumTipoOpcoes.StatusPersonalizados;
+                var lista = Tela.Campo<ListBox>(tela, "LbxLista");
+                lista.SelectedIndex = 0;
+                Tela.Chamar(tela, "ListBox_DoubleClick", lista, System.EventArgs.Empty);
+                Tela.Campo<TextBox>(tela, "TxtCodigoIxvinia").Text = "12";
+                Tela.Campo<Button>(tela, "BtnAdicionar").PerformClick();
+
+                Assert.Empty(caixas.Textos);
+                Assert.Equal("5=12", Assert.Single(lista.Items));
+            }
+        }
+
+        [Fact]
         public void CustomerTypeMustBeALetter()
         {
             using (var caixas = new CaixasDeMensagem())
