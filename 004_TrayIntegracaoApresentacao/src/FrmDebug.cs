@@ -69,6 +69,7 @@ namespace TrayIntegracao.Apresentacao
             // The handlers are attached above, so each assignment that changes a box raises
             // CheckedChanged and writes the same value back to ConfigDebug.
             ChkDebug.Checked = ConfigDebug.Fl_Debug;
+            ChkDesenvolvimento.Checked = ConfigDebug.Fl_Desenvolvimento;
             ChkProdutos.Checked = ConfigDebug.Fl_Produtos;
             ChkPedidos.Checked = ConfigDebug.Fl_Pedidos;
             ChkClientes.Checked = ConfigDebug.Fl_Clientes;
