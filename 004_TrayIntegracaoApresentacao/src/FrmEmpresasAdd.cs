@@ -184,7 +184,10 @@ namespace TrayIntegracao.Apresentacao
             {
                 if (this.LbxEmpresas.SelectedItem != null)
                 {
-                    this.LbxEmpresas.Items.RemoveAt(this.LbxEmpresas.SelectedIndex);
+                    int sel = this.LbxEmpresas.SelectedIndex;
+                    this.LbxEmpresas.Items.RemoveAt(sel);
+                    if (sel == this.index) this.index = -1;
+                    else if (sel < this.index) this.index--;
                 }
             }
         }
