@@ -103,7 +103,7 @@ namespace TrayIntegracao.Apresentacao {
             // Messages and error icons were already cleared above, so icons left by earlier field
             // checks disappear here too.
             if(_campo.Equals(TxtPastaExcel.Name) || _campo.Equals(TxtArquivo.Name) || _campo.Equals(BtnCarregar.Name))
-                return ValidarAbaAnuncio(_campo);
+                return ValidarAbaAnuncio(_campo.Equals(BtnCarregar.Name) ? string.Empty : _campo);
 
             #region Conexões
             if(_campo.Equals(CbxConexoes.Name) || string.IsNullOrEmpty(_campo)) {
