@@ -399,7 +399,10 @@ namespace TrayIntegracao.Apresentacao
                     Sql.AppendLine("   CodCondPagto varchar(5) Collate Latin1_General_CI_AS,");
                     // ValorDesconto exists only in the SQL Server schema. The Firebird table has
                     // no such column.
-                    Sql.AppendLine("    ValorDesconto decimal(18, 2)");
+                    Sql.AppendLine("    ValorDesconto decimal(18, 2),");
+                    Sql.AppendLine("   EmpresaControle int Null,");
+                    Sql.AppendLine("   CodControle int Null,");
+                    Sql.AppendLine("   CodRastreio varchar(30) Null");
                     Sql.AppendLine(")");
                     Sql.AppendLine("");
                     Sql.AppendLine("IF OBJECT_ID('dbo.PK_IntegracaoPedido') IS NULL");
