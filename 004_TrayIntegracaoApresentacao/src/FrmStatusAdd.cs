@@ -19,6 +19,10 @@ namespace TrayIntegracao.Apresentacao
         /// its current name without tripping the duplicate check.
         /// </summary>
         private bool fl_existe;
+        /// <summary>
+        /// Item picked by double-click that the update button replaces.
+        /// </summary>
+        private string itemEditado;
 
         public delegate void Acao(List<string> StatusAdicionais);
         /// <summary>
@@ -173,6 +177,7 @@ namespace TrayIntegracao.Apresentacao
             BtnAddStatus.Enabled = false;
             BtnAltStatus.Enabled = true;
             fl_existe = true;
+            itemEditado = TxtStatus.Text;
             TxtStatus.Focus();
         }
 
@@ -223,8 +228,9 @@ namespace TrayIntegracao.Apresentacao
         private void AtualizarStatus()
         {
             if (!ValidarCampo(string.Empty)) return;
-            // Replaces whichever list item is selected when the button is clicked.
-            LbxStatus.Items[LbxStatus.SelectedIndex] = TxtStatus.Text;
+            // Replaces the item picked by double-click; if it was removed meanwhile, nothing is replaced.
+            int indice = LbxStatus.Items.IndexOf(itemEditado);
+            if (indice >= 0) LbxStatus.Items[indice] = TxtStatus.Text;
             LimparDados();
         }
 
