@@ -22,6 +22,7 @@ namespace TrayIntegracao.Unificada
         private List<string> Transportadoras, CondicoesPagto, VendInterno, Bancos, StatusPedido, Marketplaces, VendExterno;
         private int ModFrete;
         private string CodDepto;
+        private int IndiceAlterar = -1;
 
         public FrmConfigAddPed()
         {
@@ -142,6 +143,8 @@ namespace TrayIntegracao.Unificada
         {
             //LIMPANDO CONTEÚDO DA LISTA ATUAL
             LbxLista.Items.Clear();
+            BtnAdicionar.Text = "&Adicionar";
+            BtnAdicionar.Tag = "Adicionar";
             //PEGANDO OPÇÃO SELECIONADA NA COMBO
             var selecionado = PegarItemSelecionado();
 
@@ -455,6 +458,7 @@ namespace TrayIntegracao.Unificada
                         ChkImportarPed.Checked = Convert.ToBoolean(descrs[1]);
                 }
 
+                IndiceAlterar = LbxLista.SelectedIndex;
                 BtnAdicionar.Text = "&Alterar";
                 BtnAdicionar.Tag = "Alterar";
 
@@ -485,7 +489,7 @@ namespace TrayIntegracao.Unificada
 
             //VERIFICA SE BOTÃO ESTÁ COM STATUS ADICIONAR OU ALTERAR
             if (BtnAdicionar.Tag.ToString().Equals("Alterar"))
-                LbxLista.Items[LbxLista.SelectedIndex] = item;
+                LbxLista.Items[IndiceAlterar] = item;
             else
                 LbxLista.Items.Add(item);
 
