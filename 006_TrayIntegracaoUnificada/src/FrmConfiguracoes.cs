@@ -209,7 +209,7 @@ namespace TrayIntegracao.Unificada
                 configCliente = configGeral.ConfigCliente;
 
                 //CONFIGURAÇÕES ADICIONAIS DO CLIENTE
-                configAddCli = configCliente.ConfigAdicionais;
+                configAddCli = configCliente?.ConfigAdicionais;
 
                 //CONFIGURAÇÕES DE CLIENTE
                 if (configCliente != null)
@@ -565,13 +565,13 @@ namespace TrayIntegracao.Unificada
             //para criar o objeto
             if (configAddPed == null)
             {
-                if (PreencherConfiguracoes())
+                if (!PreencherConfiguracoes())
                     return;
             }
 
             FrmConfigAddPed frmConfigAddPed = new FrmConfigAddPed();
             frmConfigAddPed.OnAcao += FrmConfigAdd_OnAcao;
-            frmConfigAddPed.SetarConfigAdd(configAddPed);
+            frmConfigAddPed.SetarConfigAdd(configAddPed ?? new ConfiguracoesAdicionais());
             frmConfigAddPed.Location = Utils.PosicionarTela(this, frmConfigAddPed, PosicaoEnum.Centralizada);
             frmConfigAddPed.ShowDialog();
 
@@ -645,6 +645,9 @@ namespace TrayIntegracao.Unificada
         /// </summary>
         private void FrmEmpresasAdd_OnAcao(List<string> empresas)
         {
+            if (configProduto == null)
+                configProduto = new ConfiguracaoProduto();
+
             configProduto.Empresas = empresas;
         }
 
@@ -1069,7 +1072,8 @@ namespace TrayIntegracao.Unificada
                 {
                     // The entity type must be one or more uppercase letters A to Z. This is
                     // checked only on full validation, when campo is empty.
-                    if (!System.Text.RegularExpressions.Regex.IsMatch(configAddCli.TipoCli, "^[A-Z]+$"))
+                    if (configAddCli == null || configAddCli.TipoCli == null ||
+                        !System.Text.RegularExpressions.Regex.IsMatch(configAddCli.TipoCli, "^[A-Z]+$"))
                         Mensagens.Add("Tipo de Entidade inválido. Não pode ficar em branco e só são permitidas letras!");
                 }
             }
@@ -1081,7 +1085,7 @@ namespace TrayIntegracao.Unificada
 
         /// <summary>
         /// This copies the screen straight into configGeral's sub-objects for saving. It expects
-        /// ConfigProduto and ConfigCliente to be set, and creates only ConfigPedido when it is
+        /// ConfigCliente to be set, and creates ConfigProduto and ConfigPedido when they are
         /// missing.
         /// </summary>
         private bool PopularDados()
@@ -1136,6 +1140,9 @@ namespace TrayIntegracao.Unificada
             #endregion
 
             #region ConfiguracaoProduto
+
+            if (configGeral.ConfigProduto == null)
+                configGeral.ConfigProduto = configProduto ?? new ConfiguracaoProduto();
 
             // As in PreencherConfiguracoes, the export type is forced to Detalhado.
             configGeral.ConfigProduto.TipoExportacao = ConfiguracaoProduto.Tipo.Detalhado;
