@@ -157,7 +157,13 @@ namespace TrayIntegracao.Unificada
             if (e.KeyCode == Keys.Delete)
             {
                 // Delete removes the selected entry at once, with no confirmation.
-                if (LbxEmpresas.SelectedItem != null) LbxEmpresas.Items.RemoveAt(LbxEmpresas.SelectedIndex);
+                if (LbxEmpresas.SelectedItem != null)
+                {
+                    Int32 removido = LbxEmpresas.SelectedIndex;
+                    LbxEmpresas.Items.RemoveAt(removido);
+                    if (removido == index) index = -1;
+                    else if (removido < index) index--;
+                }
             }
         }
 
