@@ -12,6 +12,7 @@ namespace TrayIntegracao.Unificada
 
         private List<string> ListaStatus;
         private Boolean fl_existe;
+        private String item_editado;
 
         public FrmStatusAdd()
         {
@@ -150,6 +151,7 @@ namespace TrayIntegracao.Unificada
             this.BtnAddStatus.Enabled = false;
             this.BtnAltStatus.Enabled = true;
             this.fl_existe = true;
+            this.item_editado = this.TxtStatus.Text;
             this.TxtStatus.Focus();
         }
 
@@ -163,9 +165,15 @@ namespace TrayIntegracao.Unificada
         private void AtualizarStatus()
         {
             if (!ValidarCampo(String.Empty)) return;
-            // This replaces whichever row is selected when the button is clicked. The selection
-            // must still be on the double-clicked entry.
-            this.LbxStatus.Items[this.LbxStatus.SelectedIndex] = TxtStatus.Text;
+            // This replaces the row that was double-clicked, wherever the selection is now.
+            int idx = this.LbxStatus.Items.IndexOf(this.item_editado);
+            if (idx < 0)
+            {
+                MessageBox.Show("Status não encontrado na lista!", "Atenção!", MessageBoxButtons.OK, MessageBoxIcon.Warning);
+                this.LimparDados();
+                return;
+            }
+            this.LbxStatus.Items[idx] = TxtStatus.Text;
             this.LimparDados();
         }
 
