@@ -471,6 +471,9 @@ namespace TrayIntegracao.Unificada
         private void BgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             // Raised on the UI thread, so controls can be touched directly here.
+            if (e.Error != null)
+                ProcessadorOnLog("Erro no processamento: " + e.Error.Message);
+
             LblProcessos.Text = "Aguardando próximo processamento...";
             PbProcessos.Value = 0;
             temporizador.Enabled = true;
@@ -487,6 +490,9 @@ namespace TrayIntegracao.Unificada
 
         private void IniciarProcesso()
         {
+            if (BgWorker != null && BgWorker.IsBusy)
+                return;
+
             ExibirTela(true);
             // Stops ticks during the run; RunWorkerCompleted turns the timer back on.
             temporizador.Enabled = false;
