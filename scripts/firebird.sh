@@ -1,6 +1,7 @@
 #!/usr/bin/env bash
 # Starts the local Firebird 3 server (Debian's firebird3.0-server) if it is not running, makes
-# sure the ERP user exists, and creates an ERP database from 002's schema when it does not exist.
+# sure the ERP user exists, and creates an ERP database from TrayIntegracao.Repositorio's schema
+# when it does not exist.
 #   scripts/firebird.sh [database-file] [--recreate] [--sqlserver] [--load data.sql]
 # The default database is /var/lib/firebird/3.0/data/trayintegracao.fdb, user INTEGRACAO,
 # password integracao. --sqlserver creates the database that the SQL Server stand-in serves:
@@ -49,7 +50,7 @@ fi
 
 if [ ! -f "$BANCO" ]; then
     echo "CREATE DATABASE '127.0.0.1:$BANCO' USER '$USUARIO' PASSWORD '$SENHA' PAGE_SIZE 8192 DEFAULT CHARACTER SET WIN1252;" | isql-fb -q
-    ESQUEMA=002_TrayIntegracaoRepositorio/sql/erp_firebird.sql
+    ESQUEMA=TrayIntegracao.Repositorio/sql/erp_firebird.sql
     if [ -n "$SQLSERVER" ]; then
         sed 's/FILTROS BLOB SUB_TYPE 0,/FILTROS BLOB SUB_TYPE TEXT,/' $ESQUEMA > /tmp/erp_sqlserver_$$.sql
         ESQUEMA=/tmp/erp_sqlserver_$$.sql

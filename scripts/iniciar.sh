@@ -43,8 +43,8 @@ for _ in $(seq 1 50); do ouvindo 1433 && ouvindo 8085 && break; sleep 0.2; done
 
 export LANG=pt_BR.UTF-8 MONO_IOMAP=all
 case "$PROGRAMA" in
-    principal) EXE=$RAIZ/004_TrayIntegracaoApresentacao/bin/Debug/net48/TrayIntegracao.exe ;;
-    unificada) EXE=$RAIZ/006_TrayIntegracaoUnificada/bin/Debug/net48/TrayIntegracao.Unificada.exe ;;
+    principal) EXE=$RAIZ/TrayIntegracao.Apresentacao/bin/Debug/net48/TrayIntegracao.exe ;;
+    unificada) EXE=$RAIZ/TrayIntegracao.Unificada/bin/Debug/net48/TrayIntegracao.Unificada.exe ;;
     *) echo "uso: scripts/iniciar.sh principal|unificada [argumentos]"; exit 2 ;;
 esac
 if [ -n "${DISPLAY:-}" ]; then

@@ -1,6 +1,7 @@
 // STAND-IN: replaces the outside crypto library `Utils.Criptografia`, which is not part of this
-// project and can't be had. Only the members the project calls (Banco.cs, 006 Utils): TripleDES
-// from the framework, the key derived from the given text by MD5, the cipher text in Base64.
+// project and can't be had. Only the members the project calls (Banco.cs, TrayIntegracao.Unificada
+// Utils): TripleDES from the framework, the key derived from the given text by MD5, the cipher text
+// in Base64.
 using System;
 using System.Security.Cryptography;
 using System.Text;

@@ -1,5 +1,5 @@
 // STAND-IN: replaces the commercial DevExpress.DataAccess library, which can't be had here. Only
-// the members the project calls (004 FrmPrincipal1.Processos.cs, ObterDataSource): a data source that
+// the members the project calls (FrmPrincipal1.Processos.cs, ObterDataSource): a data source that
 // reads a CSV file itself and an .xls/.xlsx worksheet through the ExcelDataReader package, and
 // hands its rows to a grid as a list of named columns.
 using System;
