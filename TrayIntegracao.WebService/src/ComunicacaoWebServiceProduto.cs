@@ -86,8 +86,8 @@ namespace TrayIntegracao.WebService
             }
             catch (Exception ex)
             {
-                string str1 = "Erro ao salvar Categoria na loja virtual. " + ex.Message;
-                throw new ApplicationException(str1);
+                string mensagem = "Erro ao salvar Categoria na loja virtual. " + ex.Message;
+                throw new ApplicationException(mensagem);
             }
         }
 
@@ -96,38 +96,38 @@ namespace TrayIntegracao.WebService
             try
             {
                 string idSite = marca.IdSite;
-                bool flag = false;
+                bool atualizar = false;
                 Brand brand = null;
-                Brand brand1 = VerificarSeMarcaExisteNoSiteViaAPI(marca);
-                if (brand1 != null)
+                Brand brandLoja = VerificarSeMarcaExisteNoSiteViaAPI(marca);
+                if (brandLoja != null)
                 {
                     // The local brand takes the store's id when it has none yet.
                     if (string.IsNullOrEmpty(marca.IdSite))
                     {
-                        marca.IdSite = brand1.id;
-                        flag = true;
+                        marca.IdSite = brandLoja.id;
+                        atualizar = true;
                     }
 
                     // A brand without a slug on the store is always updated, so the store can fill
                     // one in.
-                    if (string.IsNullOrEmpty(brand1.slug))
+                    if (string.IsNullOrEmpty(brandLoja.slug))
                     {
-                        flag = true;
+                        atualizar = true;
                     }
 
                     // Runs after the empty-id case above has already copied the store's id. A
                     // difference here means a stale local id, which is corrected and then pushed
                     // back to the store.
-                    if (!marca.IdSite.ToUpper().Equals(brand1.id.ToUpper()))
+                    if (!marca.IdSite.ToUpper().Equals(brandLoja.id.ToUpper()))
                     {
-                        marca.IdSite = brand1.id;
-                        flag = true;
+                        marca.IdSite = brandLoja.id;
+                        atualizar = true;
                     }
 
                     // The store is updated only when the id was filled or corrected, or when the
                     // store's brand has no slug. AtualizarDadosMarcaViaAPI returns null on a
                     // non-200 reply, so this method can return null.
-                    marca = (flag ? AtualizarDadosMarcaViaAPI(marca, brand1) : marca);
+                    marca = (atualizar ? AtualizarDadosMarcaViaAPI(marca, brandLoja) : marca);
                 }
                 else
                     marca = CadastrarMarcaViaAPI(marca);
@@ -135,8 +135,8 @@ namespace TrayIntegracao.WebService
             }
             catch (Exception ex)
             {
-                string str1 = "Erro ao salvar marca na loja virtual. " + ex.Message;
-                throw new ApplicationException(str1);
+                string mensagem = "Erro ao salvar marca na loja virtual. " + ex.Message;
+                throw new ApplicationException(mensagem);
             }
         }
 
@@ -629,14 +629,14 @@ namespace TrayIntegracao.WebService
         {
             // "available" follows stock (1 when above zero). TipoAtivacao 1 forces it to 1 and
             // TipoAtivacao 2 forces it to 0.
-            string str1 = produto.QuantidadeEstoque > 0 ? "1" : "0";
+            string disponivel = produto.QuantidadeEstoque > 0 ? "1" : "0";
             switch (produto.TipoAtivacao)
             {
                 case 1:
-                    str1 = "1";
+                    disponivel = "1";
                     break;
                 case 2:
-                    str1 = "0";
+                    disponivel = "0";
                     break;
             }
 
@@ -645,8 +645,8 @@ namespace TrayIntegracao.WebService
             int quant = produto.QuantidadeEstoque;
             // AjustePreco is a percentage added to the sale price. 100.00 with an adjustment of 10
             // becomes 110.00, and a negative value lowers the price.
-            if (produto.AjustePreco != new decimal(0))
-                precoVenda += precoVenda * (produto.AjustePreco / new decimal(100));
+            if (produto.AjustePreco != 0m)
+                precoVenda += precoVenda * (produto.AjustePreco / 100m);
             // Converts to the sales package. Prices are multiplied by EmbVenda and stock is
             // divided by it, truncated. Price 2.50 with EmbVenda 12 gives 30.00, and 30 units of
             // real stock give (int)2.5 = 2. An EmbVenda of zero throws DivideByZeroException.
@@ -660,95 +660,95 @@ namespace TrayIntegracao.WebService
             // This "N2" rewrite yields a dot decimal with no grouping when the current culture
             // writes 1234.5 as "1.234,50". In that case the result is "1234.50". The same pattern
             // is used for every amount in this file.
-            var str2 = precoVenda.ToString("N2").Replace(".", "").Replace(',', '.');
+            var precoTexto = precoVenda.ToString("N2").Replace(".", "").Replace(',', '.');
             // Convert.ToInt32 rounds to the nearest whole number, with halves going to the even
             // number. 2.5 gives "2" and 3.5 gives "4".
-            var str3 = Convert.ToInt32(produto.PesoBruto).ToString();
-            var str4 = produto.Volume.ToString("N0").Replace(".", "").Replace(',', '.');
+            var peso = Convert.ToInt32(produto.PesoBruto).ToString();
+            var pesoCubico = produto.Volume.ToString("N0").Replace(".", "").Replace(',', '.');
             // Measurements are multiplied by 100 before sending. 0.35 gives "35".
-            var str5 = (produto.Comprimento * new decimal(100)).ToString("N0").Replace(".", "").Replace(',', '.');
-            var str6 = (produto.Largura * new decimal(100)).ToString("N0").Replace(".", "").Replace(',', '.');
-            var str7 = (produto.Altura * new decimal(100)).ToString("N0").Replace(".", "").Replace(',', '.');
-            var str8 = quant.ToString().Replace(',', '.');
+            var comprimento = (produto.Comprimento * 100m).ToString("N0").Replace(".", "").Replace(',', '.');
+            var largura = (produto.Largura * 100m).ToString("N0").Replace(".", "").Replace(',', '.');
+            var altura = (produto.Altura * 100m).ToString("N0").Replace(".", "").Replace(',', '.');
+            var estoque = quant.ToString().Replace(',', '.');
             // Line breaks and tabs become spaces, and backslashes become slashes, so the text can
             // sit inside a hand-built JSON string. "\n\r" is replaced before the single "\n" and
             // "\r".
-            var str9 = produto.RefComercial.Replace(Environment.NewLine, " ").Replace("\n\r", " ").Replace("\n", " ")
+            var descricao = produto.RefComercial.Replace(Environment.NewLine, " ").Replace("\n\r", " ").Replace("\n", " ")
                 .Replace("\r", " ").Replace(Convert.ToChar(ConsoleKey.Tab), ' ').Replace("\\", "/");
-            var str10 = precoPromocao.ToString("N2").Replace(".", "").Replace(",", ".");
-            var str11 = produto.DescricaoCurta.Replace(Environment.NewLine, " ").Replace("\n\r", " ")
+            var precoPromocaoTexto = precoPromocao.ToString("N2").Replace(".", "").Replace(",", ".");
+            var descricaoCurta = produto.DescricaoCurta.Replace(Environment.NewLine, " ").Replace("\n\r", " ")
                 .Replace("\n", " ").Replace("\r", " ").Replace(Convert.ToChar(ConsoleKey.Tab), ' ')
                 .Replace("\\", "/");
-            var str12 = produto.Descricao.Replace(Environment.NewLine, " ").Replace("\n\r", " ").Replace("\n", " ")
+            var nome = produto.Descricao.Replace(Environment.NewLine, " ").Replace("\n\r", " ").Replace("\n", " ")
                 .Replace("\r", " ").Replace(Convert.ToChar(ConsoleKey.Tab), ' ').Replace("\\", "/");
             // Only the video URL has its double quotes escaped. The descriptions have them turned
             // into single quotes further down.
-            var str13 = produto.UrlVideoAnuncio.Replace("\"", "\\\"");
-            var str14 = "0.00";
+            var video = produto.UrlVideoAnuncio.Replace("\"", "\\\"");
+            var custo = "0.00";
             // Cost defaults to "0.00". With a preferred price list the net cost is used. Otherwise
             // TipoCusto 0, 1 or 2 picks the supplier, average or last cost, and any other value
             // keeps "0.00".
             if (configGeral.ConfigProduto.AtualizarCusto)
             {
                 if (configGeral.ConfigProduto.ListaPrecoPreferencial > 0) 
-                    str14 = produto.ValorCustoLiquido.ToString("N2").Replace(".", "").Replace(",", ".");
+                    custo = produto.ValorCustoLiquido.ToString("N2").Replace(".", "").Replace(",", ".");
                 else
                 {
                     switch (configGeral.ConfigProduto.TipoCusto)
                     {
                         case 0:
-                            str14 = produto.ValorCustoFor.ToString("N2").Replace(".", "").Replace(',', '.');
+                            custo = produto.ValorCustoFor.ToString("N2").Replace(".", "").Replace(',', '.');
                             break;
                         case 1:
-                            str14 = produto.ValorCustoMed.ToString("N2").Replace(".", "").Replace(',', '.');
+                            custo = produto.ValorCustoMed.ToString("N2").Replace(".", "").Replace(',', '.');
                             break;
                         case 2:
-                            str14 = produto.ValorCustoUlt.ToString("N2").Replace(".", "").Replace(',', '.');
+                            custo = produto.ValorCustoUlt.ToString("N2").Replace(".", "").Replace(',', '.');
                             break;
                     }
                 }
             }
 
-            var str15 = string.Empty;
+            var categoriasRelacionadas = string.Empty;
             // IdsCategorias must hold at least one id, because index 0 is read without a check.
             // The first id becomes category_id, and all of them go into related_categories.
-            var str16 = produto.IdsCategorias[0].ToString();
+            var categoriaPrincipal = produto.IdsCategorias[0].ToString();
             foreach (var idCategoria in produto.IdsCategorias)
             {
-                if (string.IsNullOrEmpty(str15))
-                    str15 = "[ " + idCategoria;
+                if (string.IsNullOrEmpty(categoriasRelacionadas))
+                    categoriasRelacionadas = "[ " + idCategoria;
                 else
-                    str15 = str15 + ", " + idCategoria;
+                    categoriasRelacionadas = categoriasRelacionadas + ", " + idCategoria;
             }
 
             // The promotional category is appended only when one is configured, promotions are
             // listed and this product has a promotional price. Example: ids 5 and 7 plus promo 99
             // give "[ 5, 7, 99 ]".
             if (configGeral.ConfigProduto.IdCategoriaPromocional > 0 &&
-                (configGeral.ConfigProduto.ListaPromocao && produto.PrecoPromocao > new decimal(0)))
-                str15 += string.Format(", {0}", configGeral.ConfigProduto.IdCategoriaPromocional);
-            if (!string.IsNullOrEmpty(str15)) str15 += " ]";
+                (configGeral.ConfigProduto.ListaPromocao && produto.PrecoPromocao > 0m))
+                categoriasRelacionadas += string.Format(", {0}", configGeral.ConfigProduto.IdCategoriaPromocional);
+            if (!string.IsNullOrEmpty(categoriasRelacionadas)) categoriasRelacionadas += " ]";
             // Building the JSON also makes sure the product's first category exists on the store,
             // through SalvarCategoriaAPI. This happens before the product itself is posted or put.
-            if (!string.IsNullOrEmpty(str16))
-                SalvarCategoriaAPI(produto.Grupo, str16);
-            var str17 = produto.DataCadastro.ToString("yyyy-MM-dd");
-            var str18 = "{ \"Product\": {";
-            str18 = str18 + "\"ean\": \"" + produto.CodigoBarras + "\",";
-            str18 = str18 + "\"name\": \"" + (str12.Trim()) + "\","; 
-            str18 = str18 + "\"ncm\": \"" + produto.NCM.Trim() + "\", ";
+            if (!string.IsNullOrEmpty(categoriaPrincipal))
+                SalvarCategoriaAPI(produto.Grupo, categoriaPrincipal);
+            var dataLancamento = produto.DataCadastro.ToString("yyyy-MM-dd");
+            var json = "{ \"Product\": {";
+            json = json + "\"ean\": \"" + produto.CodigoBarras + "\",";
+            json = json + "\"name\": \"" + (nome.Trim()) + "\","; 
+            json = json + "\"ncm\": \"" + produto.NCM.Trim() + "\", ";
             if (!string.IsNullOrEmpty(produto.UrlVideoAnuncio))
-                str18 = str18 + "\"video\": \"" + (str13.Trim()) + "\",";
+                json = json + "\"video\": \"" + (video.Trim()) + "\",";
             if (!configGeral.ConfigProduto.NaoEnviarDescricaoDetalhada.GetValueOrDefault(false))
-                str18 = str18 + "\"description\": \"" + str9.Trim().Replace('"', '\'') + "\",";
-            str18 = str18 + "\"description_small\": \"" +
-                    str11.Replace('"', '\'').Trim() + "\",";
+                json = json + "\"description\": \"" + descricao.Trim().Replace('"', '\'') + "\",";
+            json = json + "\"description_small\": \"" +
+                    descricaoCurta.Replace('"', '\'').Trim() + "\",";
             //Envia o campo do preço apenas se o mesmo estiver permitido do envio.
             if (configGeral.ConfigProduto.AtualizarPreco)
-                str18 = str18 + "\"price\": \"" + str2 + "\",";
+                json = json + "\"price\": \"" + precoTexto + "\",";
             //Envia o campo do custo por produto
             if(configGeral.ConfigProduto.AtualizarCusto)
-                str18 = str18 + "\"cost_price\": \"" + str14 + "\",";
+                json = json + "\"cost_price\": \"" + custo + "\",";
             //Envia o campo de preço promocional apenas caso tenha definido na configuração e esteja enviando produtos em promoção.
             if (configGeral.ConfigProduto.ListaPromocao)
             {
@@ -761,49 +761,49 @@ namespace TrayIntegracao.WebService
                     {
                         // promotional_price is sent even when it is 0.00. The start and end dates
                         // are only added when the product has a promotional price above zero.
-                        str18 = str18 + "\"promotional_price\": \"" + str10 + "\",";
+                        json = json + "\"promotional_price\": \"" + precoPromocaoTexto + "\",";
                         if (produto.PrecoPromocao > decimal.Zero)
                         {
                             var dataFim = configGeral.ConfigProduto.DataValFinal;
-                            str18 += string.Format("\"start_promotion\": \"{0:yyyy-MM-dd}\",",
+                            json += string.Format("\"start_promotion\": \"{0:yyyy-MM-dd}\",",
                                 configGeral.ConfigProduto.DataValInicial);
                             // The product's own promotion end date overrides the configured end
                             // date. The start date always comes from the configuration.
                             if (produto.DataValidadeProm.HasValue)
                                 dataFim = produto.DataValidadeProm.Value;
-                            str18 += string.Format("\"end_promotion\": \"{0:yyyy-MM-dd}\",", dataFim);
+                            json += string.Format("\"end_promotion\": \"{0:yyyy-MM-dd}\",", dataFim);
                         }
 
                     }
                 }
             }
-            str18 += "\"ipi_value\": \"0\",";
-            str18 = str18 + "\"brand\": \"" + produto.Marca.Nome.Trim() + "\",";
-            str18 = str18 + "\"model\": \"" + produto.NumFabricante.Trim() + "\",";
-            str18 = str18 + "\"weight\": \"" + str3 + "\",";
+            json += "\"ipi_value\": \"0\",";
+            json = json + "\"brand\": \"" + produto.Marca.Nome.Trim() + "\",";
+            json = json + "\"model\": \"" + produto.NumFabricante.Trim() + "\",";
+            json = json + "\"weight\": \"" + peso + "\",";
             if (!configGeral.ConfigProduto.NaoEnviarMedidasDoProduto.GetValueOrDefault(false))
             {
-                str18 = str18 + "\"length\": \"" + str5 + "\",";
-                str18 = str18 + "\"width\": \"" + str6 + "\",";
-                str18 = str18 + "\"height\": \"" + str7 + "\",";
+                json = json + "\"length\": \"" + comprimento + "\",";
+                json = json + "\"width\": \"" + largura + "\",";
+                json = json + "\"height\": \"" + altura + "\",";
             }
 
-            str18 = str18 + "\"cubic_weight\": \"" + str4 + "\",";
-            str18 = str18 + "\"stock\": \"" + str8 + "\",";
-            str18 = str18 + "\"category_id\": \"" + str16.Trim() + "\",";
-            str18 = str18 + "\"availability\": \"" + produto.Disponivel.Trim() + "\",";
-            str18 = str18 + "\"available\": \"" + str1 + "\",";
+            json = json + "\"cubic_weight\": \"" + pesoCubico + "\",";
+            json = json + "\"stock\": \"" + estoque + "\",";
+            json = json + "\"category_id\": \"" + categoriaPrincipal.Trim() + "\",";
+            json = json + "\"availability\": \"" + produto.Disponivel.Trim() + "\",";
+            json = json + "\"available\": \"" + disponivel + "\",";
             if(!configGeral.ConfigProduto.NaoEnviarPrazoGarantia)
-                str18 = str18 + "\"warranty\": \"" + produto.PrazoGarantia.Trim() + "\",";
-            str18 = str18 + "\"reference\": \"" + produto.Codigo.ToString() + "\",";
-            if (!string.IsNullOrEmpty(str15))
-                str18 = str18 + "\"related_categories\": " + str15 + ",";
-            str18 = str18 + "\"release_date\": \"" + str17 + "\", ";
+                json = json + "\"warranty\": \"" + produto.PrazoGarantia.Trim() + "\",";
+            json = json + "\"reference\": \"" + produto.Codigo.ToString() + "\",";
+            if (!string.IsNullOrEmpty(categoriasRelacionadas))
+                json = json + "\"related_categories\": " + categoriasRelacionadas + ",";
+            json = json + "\"release_date\": \"" + dataLancamento + "\", ";
             // The last field has no trailing comma. Every field added above ends with one, so new
             // optional fields must also end with a comma and go before this line.
-            str18 += "\"virtual_product\": \"0\"";
-            str18 += "} }";
-            return str18;
+            json += "\"virtual_product\": \"0\"";
+            json += "} }";
+            return json;
         }
 
         private string MontarJsonEstoque(Produto produto)
@@ -814,23 +814,23 @@ namespace TrayIntegracao.WebService
             // overrides it here.
             if (configGeral.ConfigProduto.ConverterEstoquePrecoPorEmbVenda.GetValueOrDefault(false)) 
                 quantEstoque = (int) (produto.QuantEstoqueReal / produto.EmbVenda);
-            var str1 = quantEstoque.ToString().Replace(',', '.');
-            var str2 = produto.QuantidadeEstoque > 0 ? "1" : "0";
+            var estoque = quantEstoque.ToString().Replace(',', '.');
+            var disponivel = produto.QuantidadeEstoque > 0 ? "1" : "0";
             if (produto.TipoAtivacao == 1)
-                str2 = "1";
-            var str3 = "{ \"Product\": {";
-            str3 = str3 + "\"stock\": \"" + str1 + "\",";
-            str3 = str3 + "\"availability\": \"" + produto.Disponivel.Trim() + "\",";
-            str3 = str3 + "\"available\": \"" + str2 + "\"";
-            str3 += " } }";
-            return str3;
+                disponivel = "1";
+            var json = "{ \"Product\": {";
+            json = json + "\"stock\": \"" + estoque + "\",";
+            json = json + "\"availability\": \"" + produto.Disponivel.Trim() + "\",";
+            json = json + "\"available\": \"" + disponivel + "\"";
+            json += " } }";
+            return json;
         }
 
         private string MontarJsonPreco(Produto produto)
         {
             var preco = produto.PrecoVenda;
-            if (produto.AjustePreco != new decimal(0))
-                preco += preco * (produto.AjustePreco / new decimal(100));
+            if (produto.AjustePreco != 0m)
+                preco += preco * (produto.AjustePreco / 100m);
             var promocional = produto.PrecoPromocao;
             if (configGeral.ConfigProduto.ConverterEstoquePrecoPorEmbVenda.GetValueOrDefault(false))
             {
@@ -838,9 +838,9 @@ namespace TrayIntegracao.WebService
                 promocional = promocional * produto.EmbVenda;
             }
 
-            var str1 = preco.ToString("N2").Replace(".", "").Replace(",", ".");
-            var str2 = promocional.ToString("N2").Replace(".", "").Replace(",", ".");
-            var str3 = "0.00";
+            var precoTexto = preco.ToString("N2").Replace(".", "").Replace(",", ".");
+            var promocionalTexto = promocional.ToString("N2").Replace(".", "").Replace(",", ".");
+            var custo = "0.00";
             // In this method the cost depends only on TipoCusto. ListaPrecoPreferencial is not
             // consulted, and a TipoCusto outside 0 to 2 keeps "0.00".
             if (configGeral.ConfigProduto.AtualizarCusto)
@@ -848,23 +848,23 @@ namespace TrayIntegracao.WebService
                 switch (configGeral.ConfigProduto.TipoCusto)
                 {
                     case 0:
-                        str3 = produto.ValorCustoFor.ToString("N2").Replace(".", "").Replace(',', '.');
+                        custo = produto.ValorCustoFor.ToString("N2").Replace(".", "").Replace(',', '.');
                         break;
                     case 1:
-                        str3 = produto.ValorCustoMed.ToString("N2").Replace(".", "").Replace(',', '.');
+                        custo = produto.ValorCustoMed.ToString("N2").Replace(".", "").Replace(',', '.');
                         break;
                     case 2:
-                        str3 = produto.ValorCustoUlt.ToString("N2").Replace(".", "").Replace(',', '.');
+                        custo = produto.ValorCustoUlt.ToString("N2").Replace(".", "").Replace(',', '.');
                         break;
                 }
             }
 
-            var str4 = "{ \"Product\": {";
+            var json = "{ \"Product\": {";
             // Every field after price is prefixed with ", ", so price must stay first. The
             // start_promotion text carries its own trailing comma for end_promotion.
-            str4 = str4 + "\"price\": \"" + str1 + "\"";
+            json = json + "\"price\": \"" + precoTexto + "\"";
             if (configGeral.ConfigProduto.AtualizarCusto)
-                str4 = str4 + ", \"cost_price\": \"" + str3 + "\"";
+                json = json + ", \"cost_price\": \"" + custo + "\"";
             //Envia o campo de preço promocional apenas caso tenha definido na configuração e esteja enviando produtos em promoção.
             if (configGeral.ConfigProduto.ListaPromocao)
             {
@@ -874,22 +874,22 @@ namespace TrayIntegracao.WebService
                 {
                     if (!configGeral.ConfigProduto.AssumirPrecoPromocionalComoPrincipalSeValido.GetValueOrDefault(false))
                     {
-                        str4 = str4 + ", \"promotional_price\": \"" + str2 + "\"";
+                        json = json + ", \"promotional_price\": \"" + promocionalTexto + "\"";
                         if (produto.PrecoPromocao > decimal.Zero)
                         {
                             var dataFim = configGeral.ConfigProduto.DataValFinal;
                             
-                            str4 += string.Format(", \"start_promotion\": \"{0:yyyy-MM-dd}\",",
+                            json += string.Format(", \"start_promotion\": \"{0:yyyy-MM-dd}\",",
                                 configGeral.ConfigProduto.DataValInicial);
                             if (produto.DataValidadeProm.HasValue)
                                 dataFim = produto.DataValidadeProm.Value;
-                            str4 += string.Format("\"end_promotion\": \"{0:yyyy-MM-dd}\"", dataFim);
+                            json += string.Format("\"end_promotion\": \"{0:yyyy-MM-dd}\"", dataFim);
                         }
                     }
                 }
             }
-            str4 += "} }";
-            return str4;
+            json += "} }";
+            return json;
         }
 
         private Marca CadastrarMarcaViaAPI(Marca marca)
@@ -978,8 +978,8 @@ namespace TrayIntegracao.WebService
             }
             catch (Exception ex)
             {
-                var str1 = string.Format("Erro ao atualizar Marca na loja virtual. {0}", ex.Message);
-                throw new ApplicationException(str1);
+                var mensagem = string.Format("Erro ao atualizar Marca na loja virtual. {0}", ex.Message);
+                throw new ApplicationException(mensagem);
             }
         }
 
@@ -1026,8 +1026,8 @@ namespace TrayIntegracao.WebService
             }
             catch (Exception ex)
             {
-                var str1 = "Erro ao Cadastrar Categoria na Loja Virtual:  " + ex.Message;
-                throw new ApplicationException(str1);
+                var mensagem = "Erro ao Cadastrar Categoria na Loja Virtual:  " + ex.Message;
+                throw new ApplicationException(mensagem);
             }
         }
 
@@ -1072,8 +1072,8 @@ namespace TrayIntegracao.WebService
             }
             catch (Exception ex)
             {
-                var str1 = "Erro ao atualizar Categoria na loja virtual. " + ex.Message;
-                throw new ApplicationException(str1);
+                var mensagem = "Erro ao atualizar Categoria na loja virtual. " + ex.Message;
+                throw new ApplicationException(mensagem);
             }
         }
 
@@ -1154,9 +1154,9 @@ namespace TrayIntegracao.WebService
                     int.TryParse(dictionary["code"].ToString(), out int codigo);
                     if (codigo != (int) HttpStatusCode.OK)
                     {
-                        var str1 = "Erro ao atualizar Dados da Variação " + variacao.IdGradeSite + ". Código: " +
+                        var mensagem = "Erro ao atualizar Dados da Variação " + variacao.IdGradeSite + ". Código: " +
                                    $"{dictionary["code"]} - Mensagem: {dictionary["message"]}";
-                        OnLog?.Invoke(str1);
+                        OnLog?.Invoke(mensagem);
                     }
                     else
                     {
@@ -1193,9 +1193,9 @@ namespace TrayIntegracao.WebService
                     // and a null reply is also false.
                     if (codigo != (int) HttpStatusCode.OK)
                     {
-                        var str1 = "Erro ao atualizar Dados da Variação " + idSite + ". Código: " +
+                        var mensagem = "Erro ao atualizar Dados da Variação " + idSite + ". Código: " +
                                    $"{dictionary["code"]} - Mensagem: {dictionary["message"]}";
-                        OnLog?.Invoke(str1);
+                        OnLog?.Invoke(mensagem);
                         return false;
                     }
                     return true;
@@ -1210,117 +1210,117 @@ namespace TrayIntegracao.WebService
 
         private string MontarJsonVariacao(Variacao variacao, int ordem, bool cadastrar)
         {
-            var decimal1 = variacao.PrecoVenda;
-            var decimal2 = variacao.PrecoPromocao;
-            int quant1 = variacao.QuantEstoque;
-            int quant2 = 0;
+            var preco = variacao.PrecoVenda;
+            var precoPromocao = variacao.PrecoPromocao;
+            int quantEstoque = variacao.QuantEstoque;
+            int quantTotal = 0;
             /*Caso esteja configurado pra somar o estoque, isso sera feito
             Caso não esteja configurado nas configurações pra enviar apenas o estoque principal ou se o estoque da grade for maior que o estoque da variação, irá Atualizar o estoque com o da grade*/
             if (configGeral.ConfigProduto.SomarEstoque)
             {
                 if (configGeral.ConfigProduto.SomenteProdutoPrincipal)
-                    quant2 = variacao.QuantEstoqueTotal;
+                    quantTotal = variacao.QuantEstoqueTotal;
                 else if (variacao.QuantTotalSimilar > (variacao.QuantEstoqueTotal))
-                    quant2 = variacao.QuantTotalSimilar;
+                    quantTotal = variacao.QuantTotalSimilar;
                 else
-                    quant2 = variacao.QuantEstoqueTotal;
+                    quantTotal = variacao.QuantEstoqueTotal;
 
-                if (quant2 > quant1)
-                    quant1 = quant2;
+                if (quantTotal > quantEstoque)
+                    quantEstoque = quantTotal;
             }
 
             if (configGeral.ConfigProduto.ConverterEstoquePrecoPorEmbVenda.GetValueOrDefault(false))
             {
-                decimal1 = decimal1 * variacao.EmbVenda;
-                decimal2 = decimal2 * variacao.EmbVenda;
+                preco = preco * variacao.EmbVenda;
+                precoPromocao = precoPromocao * variacao.EmbVenda;
                 // Stock is divided by the package and truncated. 12 units with EmbVenda 5 send 2.
-                quant1 = (int) ((decimal) quant1 / variacao.EmbVenda);
+                quantEstoque = (int) (quantEstoque / variacao.EmbVenda);
             }
 
-            var str1 = decimal1.ToString("N2").Replace(".", "").Replace(",", ".");
-            var str2 = quant1.ToString().Replace(",", ".");
-            var str3 = variacao.EstoqueMinimo.ToString().Replace(",", ".");
+            var precoTexto = preco.ToString("N2").Replace(".", "").Replace(",", ".");
+            var estoque = quantEstoque.ToString().Replace(",", ".");
+            var estoqueMinimo = variacao.EstoqueMinimo.ToString().Replace(",", ".");
             // Variation weight is multiplied by 1000 and rounded, so 1.25 gives "1250". Product
             // weight in MontarJsonProduto is sent as a whole number without that factor.
-            var str4 = Convert.ToInt32(variacao.PesoBruto * new decimal(1000)).ToString();
-            var str5 = Convert.ToInt32(variacao.Comprimento * new decimal(100)).ToString();
-            var str6 = Convert.ToInt32(variacao.Largura * new decimal(100)).ToString();
-            var str7 = Convert.ToInt32(variacao.Altura * new decimal(100)).ToString();
+            var peso = Convert.ToInt32(variacao.PesoBruto * 1000m).ToString();
+            var comprimento = Convert.ToInt32(variacao.Comprimento * 100m).ToString();
+            var largura = Convert.ToInt32(variacao.Largura * 100m).ToString();
+            var altura = Convert.ToInt32(variacao.Altura * 100m).ToString();
             //Envia o campo do custo por produto
-            var str8 = string.Empty;
+            var custo = string.Empty;
             // With a TipoCusto outside 0 to 2, cost_price is sent as an empty string.
             switch (configGeral.ConfigProduto.TipoCusto)
             {
                 case 0:
-                    str8 = variacao.ValorCustoFor.ToString("N2").Replace(".", "").Replace(",", ".");
+                    custo = variacao.ValorCustoFor.ToString("N2").Replace(".", "").Replace(",", ".");
                     break;
                 case 1:
-                    str8 = variacao.ValorCustoMedio.ToString("N2").Replace(".", "").Replace(",", ".");
+                    custo = variacao.ValorCustoMedio.ToString("N2").Replace(".", "").Replace(",", ".");
                     break;
                 case 2:
-                    str8 = variacao.ValorUltimaCompra.ToString("N2").Replace(".", "").Replace(",", ".");
+                    custo = variacao.ValorUltimaCompra.ToString("N2").Replace(".", "").Replace(",", ".");
                     break;
             }
 
-            var str9 = "{ \"Variant\": {";
+            var json = "{ \"Variant\": {";
             // product_id is only sent when creating, because an update addresses the variation by
             // id in the URL.
             if (cadastrar)
-                str9 = str9 + " \"product_id\": \"" + variacao.IdProdutoSite.Trim() + "\",";
-            str9 = str9 + " \"ean\": \"" + variacao.CodigoBarras.Trim() + "\",";
-            str9 = str9 + " \"order\": \"" + ordem + "\",";
-            str9 = str9 + " \"price\": \"" + str1 + "\",";
-            str9 = str9 + " \"cost_price\": \"" + str8 + "\",";
-            str9 = str9 + " \"stock\": \"" + str2 + "\",";
-            str9 = str9 + " \"minimum_stock\": \"" + str3 + "\",";
-            str9 = str9 + " \"reference\": \"" + variacao.CodProdutoMov.ToString().Trim() + "\",";
-            str9 = str9 + " \"weight\": \"" + str4 + "\",";
-            str9 = str9 + " \"length\": \"" + str5 + "\",";
-            str9 = str9 + " \"width\": \"" + str6 + "\",";
-            str9 = str9 + " \"height\": \"" + str7 + "\",";
+                json = json + " \"product_id\": \"" + variacao.IdProdutoSite.Trim() + "\",";
+            json = json + " \"ean\": \"" + variacao.CodigoBarras.Trim() + "\",";
+            json = json + " \"order\": \"" + ordem + "\",";
+            json = json + " \"price\": \"" + precoTexto + "\",";
+            json = json + " \"cost_price\": \"" + custo + "\",";
+            json = json + " \"stock\": \"" + estoque + "\",";
+            json = json + " \"minimum_stock\": \"" + estoqueMinimo + "\",";
+            json = json + " \"reference\": \"" + variacao.CodProdutoMov.ToString().Trim() + "\",";
+            json = json + " \"weight\": \"" + peso + "\",";
+            json = json + " \"length\": \"" + comprimento + "\",";
+            json = json + " \"width\": \"" + largura + "\",";
+            json = json + " \"height\": \"" + altura + "\",";
             
             //Envia o preço promocional apenas caso o mesmo seja maior que 0, caso contrario envia campos vazios pra limpar os campos que porventura estejam preenchidos
-            if (decimal2 > decimal.Zero)
+            if (precoPromocao > decimal.Zero)
             {
                 var dataFim = configGeral.ConfigProduto.DataValFinal;
-                str9 += string.Format(" \"start_promotion\": \"{0:yyyy-MM-dd}\",",
+                json += string.Format(" \"start_promotion\": \"{0:yyyy-MM-dd}\",",
                     configGeral.ConfigProduto.DataValInicial);
                 if (variacao.DataValidadePromocao.HasValue)
                     dataFim = variacao.DataValidadePromocao.Value;
-                str9 += string.Format(" \"end_promotion\": \"{0:yyyy-MM-dd}\",", dataFim);
-                var str10 = decimal2.ToString("N2").Replace(".", "").Replace(",", ".");
-                str9 = str9 + " \"promotional_price\": \"" + str10 + "\",";
+                json += string.Format(" \"end_promotion\": \"{0:yyyy-MM-dd}\",", dataFim);
+                var precoPromocaoTexto = precoPromocao.ToString("N2").Replace(".", "").Replace(",", ".");
+                json = json + " \"promotional_price\": \"" + precoPromocaoTexto + "\",";
             }
             else
             {
-                str9 += " \"start_promotion\": \"\",";
-                str9 += " \"end_promotion\": \"\",";
-                str9 += " \"promotional_price\": \"\",";
+                json += " \"start_promotion\": \"\",";
+                json += " \"end_promotion\": \"\",";
+                json += " \"promotional_price\": \"\",";
             }
             // Characteristics come as "type=value" pairs separated by "|". "Cor=Azul|Tam=M"
             // becomes two Sku entries, joined by ", " until the last pair.
-            var strArray = variacao.Caracteristicas.Split('|');
-            if (strArray.Length != 0)
+            var caracteristicas = variacao.Caracteristicas.Split('|');
+            if (caracteristicas.Length != 0)
             {
-                str9 += "\"Sku\": [";
-                var num = 0;
-                foreach (var str11 in strArray)
+                json += "\"Sku\": [";
+                var incluidas = 0;
+                foreach (var caracteristica in caracteristicas)
                 {
-                    var strArray1 = str11.Split('=');
-                    if (strArray1.Length != 0)
+                    var tipoValor = caracteristica.Split('=');
+                    if (tipoValor.Length != 0)
                     {
-                        str9 = str9 + "{ \"type\": \"" + strArray1[0].Trim() + "\", \"value\": \"" +
-                               strArray1[1].Trim() + "\" }";
-                        ++num;
-                        if (num < strArray.Length)
-                            str9 += ", ";
+                        json = json + "{ \"type\": \"" + tipoValor[0].Trim() + "\", \"value\": \"" +
+                               tipoValor[1].Trim() + "\" }";
+                        ++incluidas;
+                        if (incluidas < caracteristicas.Length)
+                            json += ", ";
                     }
                 }
 
-                str9 += "]";
+                json += "]";
             }
 
-            str9 += "} }";
+            json += "} }";
 
             if (TrayIntegracao.Modelo.DTO.ConfigDebug.Fl_Debug)
             {
@@ -1330,9 +1330,9 @@ namespace TrayIntegracao.WebService
                 var filePath = Path.Combine(strDiret, $"Variacao_{variacao.CodProdutoPrinc}_{variacao.CodProdutoMov}.json");
                 // In debug mode the variation JSON is written to one file per main product and
                 // variation code. Each send overwrites that file.
-                File.WriteAllText(filePath, str9);
+                File.WriteAllText(filePath, json);
             }
-            return str9;
+            return json;
         }
 
         private string MontarUrlmagem(string caminhoBanco)
@@ -1475,42 +1475,42 @@ namespace TrayIntegracao.WebService
             // An empty page adds nothing and leaves marcas as it was.
             brands = Geral.ToListObject<Brand>(objBrand.Brands.ToArray());
             if (brands == null || brands.Count == 0) return;
-            int num = -1;
+            int posicao = -1;
             if (marcas == null)
             {
                 marcas = new Brand[brands.Count];
             }
             else
             {
-                // num starts one before the first free slot, so new brands are written right after
-                // the old ones. With 3 stored and 2 new, the array grows to 5 and slots 3 and 4
-                // are filled.
-                num = marcas.Length - 1;
+                // posicao starts one before the first free slot, so new brands are written right
+                // after the old ones. With 3 stored and 2 new, the array grows to 5 and slots 3
+                // and 4 are filled.
+                posicao = marcas.Length - 1;
                 Array.Resize(ref marcas, marcas.Length + brands.Count);
             }
             foreach (Brand marca in brands)
             {
-                num = num + 1;
-                marcas[num] = marca;
+                posicao = posicao + 1;
+                marcas[posicao] = marca;
             }
         }
 
         private Brand TratarRetorno(Marca _marca)
         {
-            Brand brand1 = null;
-            foreach (var brand2 in marcas)
+            Brand encontrada = null;
+            foreach (var brand in marcas)
             {
                 // Only the store's name goes through ConverterCaracteres before comparing. The
                 // local name is only trimmed and upper-cased. The first match wins.
-                var str = Geral.ConverterCaracteres(brand2.brand.Trim().ToUpper(), false);
-                if (str.Equals(_marca.Nome.Trim().ToUpper()))
+                var nome = Geral.ConverterCaracteres(brand.brand.Trim().ToUpper(), false);
+                if (nome.Equals(_marca.Nome.Trim().ToUpper()))
                 {
-                    brand1 = brand2;
+                    encontrada = brand;
                     break;
                 }
             }
 
-            return brand1;
+            return encontrada;
         }
 
         private TrayIntegracao.Modelo.JSON.Category VerificarSeCategoriaExisteNoSiteViaAPI(string idCategoria)
@@ -1815,9 +1815,9 @@ namespace TrayIntegracao.WebService
             url = url + produto.IdSite + "/images?" + strParams;
             var stringBuilder = new StringBuilder();
             stringBuilder.Append("{\"Images\": {");
-            string str1 = string.Empty;
+            string imagens = string.Empty;
             int index = 0;
-            foreach (Imagem imagem1 in produto.ListaImagens)
+            foreach (Imagem imagem in produto.ListaImagens)
             {
                 ++index;
                 // Only the first 14 images are sent, as picture_source_1 to picture_source_14.
@@ -1825,14 +1825,14 @@ namespace TrayIntegracao.WebService
                 if (index < 15)
                 {
 
-                    string imagem2 = MontarUrlmagem(imagem1.Caminho);
-                    if (!string.IsNullOrEmpty(str1))
-                        str1 += ", ";
-                    str1 += string.Format("\"picture_source_{0}\": \"{1}\"", (object) index, (object) imagem2);
+                    string urlImagem = MontarUrlmagem(imagem.Caminho);
+                    if (!string.IsNullOrEmpty(imagens))
+                        imagens += ", ";
+                    imagens += string.Format("\"picture_source_{0}\": \"{1}\"", index, urlImagem);
                 }
             }
 
-            stringBuilder.Append(str1);
+            stringBuilder.Append(imagens);
             stringBuilder.Append(" } } ");
             // The image JSON is logged every time, not only in debug mode. A logging failure is
             // ignored so it cannot stop the send.
@@ -1907,22 +1907,22 @@ namespace TrayIntegracao.WebService
             string strParams = string.Join("&", list.ToArray());
             var url = configGeral.URLApi + "/products/variants/" + variacao.IdGradeSite.Trim() + "/images?" + strParams;
             var stringBuilder = new StringBuilder();
-            var str1 = string.Empty;
+            var imagens = string.Empty;
             stringBuilder.Append("{\"Images\": {");
             var index = 0;
-            foreach (Imagem imagem1 in variacao.Imagens)
+            foreach (Imagem imagem in variacao.Imagens)
             {
                 ++index;
                 if (index < 15)
                 {
-                    string imagem2 = MontarUrlmagem(imagem1.Caminho);
-                    if (!string.IsNullOrEmpty(str1))
-                        str1 += ", ";
-                    str1 += string.Format("\"picture_source_{0}\" : \"{1}\"", (object) index, (object) imagem2);
+                    string urlImagem = MontarUrlmagem(imagem.Caminho);
+                    if (!string.IsNullOrEmpty(imagens))
+                        imagens += ", ";
+                    imagens += string.Format("\"picture_source_{0}\" : \"{1}\"", index, urlImagem);
                 }
             }
 
-            stringBuilder.Append(str1);
+            stringBuilder.Append(imagens);
             stringBuilder.Append(" } }");
             try
             {
@@ -1942,16 +1942,16 @@ namespace TrayIntegracao.WebService
 
             try
             {
-                var str2 = MetodoPostDaAPI(url, stringBuilder.ToString());
-                var produtoResp = ObterObjetoJSON<Dictionary<string, object>>(str2);
+                var resposta = MetodoPostDaAPI(url, stringBuilder.ToString());
+                var produtoResp = ObterObjetoJSON<Dictionary<string, object>>(resposta);
                 if (produtoResp != null)
                 {
                     int.TryParse(produtoResp["code"].ToString(), out int codigo);
                     if (codigo != (int) HttpStatusCode.OK)
                     {
-                        var str3 = $"Erro ao processar imagens da Variação: {variacao.CodAnuncio}." +
+                        var mensagem = $"Erro ao processar imagens da Variação: {variacao.CodAnuncio}." +
                                    $"Código: {produtoResp["code"]} - Mensagem: {produtoResp["message"].ToString()}";
-                        OnLog?.Invoke(str3);
+                        OnLog?.Invoke(mensagem);
                     }
                 }
             }
@@ -2006,33 +2006,33 @@ namespace TrayIntegracao.WebService
 
         public void ProcessarImagemProduto(string idSite, string urlImagem, int idImagem, out string resultado)
         {
-            string str1 = configGeral.URLApi + "/products/";
+            string urlProdutos = configGeral.URLApi + "/products/";
            
             List<string> list = Geral.ChecarValidadeChaveAcessoAPI(configGeral);
             string strParams = string.Join("&", list.ToArray());
-            string str2 = str1 + idSite + "/images?" + strParams;
+            string url = urlProdutos + idSite + "/images?" + strParams;
             var stringBuilder = new StringBuilder();
             stringBuilder.Append("{\"Images\": {");
             // idImagem picks which picture slot on the store this single image fills.
-            stringBuilder.Append(string.Format("\"picture_source_{0}\" : \"{1}\"", (object) idImagem, (object) urlImagem));
+            stringBuilder.Append(string.Format("\"picture_source_{0}\" : \"{1}\"", idImagem, urlImagem));
             stringBuilder.Append(" } }");
             // Stays empty when the reply deserializes to null. It is set to an error text on a
             // non-200 reply or an exception.
             resultado = string.Empty;
             try
             {
-                string str4 = MetodoPostDaAPI(str2, stringBuilder.ToString());
-                var str5 = ObterObjetoJSON<Dictionary<string, object>>(str4);
-                if (str5 != null)
+                string resposta = MetodoPostDaAPI(url, stringBuilder.ToString());
+                var produtoResp = ObterObjetoJSON<Dictionary<string, object>>(resposta);
+                if (produtoResp != null)
                 {
-                    int.TryParse(str5["code"].ToString(), out int codigo);
+                    int.TryParse(produtoResp["code"].ToString(), out int codigo);
                     if (codigo != (int) HttpStatusCode.OK)
                     {
-                        var str6 = "Erro ao processar imagens do Anuncio Id Tray: " + idSite + "." +
-                                   $"Código: {str5["code"]} - Mensagem: {str5["message"]}";
-                        resultado = str6;
-                        GravaLog.GravarLog(str6);
-                        OnLog?.Invoke(str6);
+                        var mensagem = "Erro ao processar imagens do Anuncio Id Tray: " + idSite + "." +
+                                   $"Código: {produtoResp["code"]} - Mensagem: {produtoResp["message"]}";
+                        resultado = mensagem;
+                        GravaLog.GravarLog(mensagem);
+                        OnLog?.Invoke(mensagem);
                     }
                     else
                         resultado = "Imagem enviada com sucesso!";
@@ -2040,10 +2040,10 @@ namespace TrayIntegracao.WebService
             }
             catch (Exception ex)
             {
-                var str6 = "Erro ao enviar Imagens do Anúncio Id Tray: " + idSite + ": " + ex.Message;
-                GravaLog.GravarLog(str6);
-                OnLog?.Invoke(str6);
-                resultado = str6;
+                var mensagem = "Erro ao enviar Imagens do Anúncio Id Tray: " + idSite + ": " + ex.Message;
+                GravaLog.GravarLog(mensagem);
+                OnLog?.Invoke(mensagem);
+                resultado = mensagem;
             }
         }
 
