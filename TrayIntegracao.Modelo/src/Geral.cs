@@ -880,7 +880,8 @@ namespace TrayIntegracao.Modelo
                         // becomes 0. Only 400, 401 and 404 add the code and name.
                         int.TryParse(responseDictionary["code"].ToString(), out int codRetorno);
 
-                        if (codRetorno == 400 || codRetorno == 404 || codRetorno == 401)
+                        if (codRetorno == (int) HttpStatusCode.BadRequest || codRetorno == (int) HttpStatusCode.NotFound ||
+                            codRetorno == (int) HttpStatusCode.Unauthorized)
                         {
                             sbRetorno.Append($"Código: {codRetorno}");
                             sbRetorno.Append($" - Nome: {responseDictionary["name"]} ");

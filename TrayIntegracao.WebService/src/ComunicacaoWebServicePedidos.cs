@@ -341,7 +341,7 @@ namespace TrayIntegracao.WebService
 
                         int.TryParse(objRetorno["code"].ToString(), out codRetorno);
 
-                        if (codRetorno != 200)
+                        if (codRetorno != (int) HttpStatusCode.OK)
                         {
                             string codRetornoStatus = objRetorno["code"].ToString();
                             // "message" must be present whenever "code" is not 200. A missing key
@@ -364,7 +364,7 @@ namespace TrayIntegracao.WebService
                         }
 
 
-                        if (codRetorno == 200)
+                        if (codRetorno == (int) HttpStatusCode.OK)
                         {
                             var log = new LogIntegracao()
                             {
@@ -498,7 +498,7 @@ namespace TrayIntegracao.WebService
 
                         int.TryParse(objRetorno["code"].ToString(), out codRetorno);
 
-                        if (codRetorno != 200)
+                        if (codRetorno != (int) HttpStatusCode.OK)
                         {
                             string codRetornoStatus = objRetorno["code"].ToString();
                             string msgRetornoStatus = objRetorno["message"].ToString();
@@ -517,7 +517,7 @@ namespace TrayIntegracao.WebService
                             OnLog?.Invoke(msgRetorno);
                         }
 
-                        if (codRetorno == 200)
+                        if (codRetorno == (int) HttpStatusCode.OK)
                             result = true;
                     }
                 }
@@ -655,7 +655,7 @@ namespace TrayIntegracao.WebService
 
                         int.TryParse(objRetorno["code"].ToString(), out codRetornoHTTP);
 
-                        if (codRetornoHTTP != 200)
+                        if (codRetornoHTTP != (int) HttpStatusCode.OK)
                         {
                             string codRetornoStatus = objRetorno["code"].ToString();
                             string msgRetornoStatus = objRetorno["message"].ToString();
@@ -922,7 +922,7 @@ namespace TrayIntegracao.WebService
                         // Success is read from the "code" field of the reply body, which must
                         // equal 201; the HTTP status is not used. Only then is the invoice marked.
                         // A body without "code" marks nothing and logs nothing.
-                        if (codRetornoHTTP != 201)
+                        if (codRetornoHTTP != (int) HttpStatusCode.Created)
                         {
                             string msgLog = $"Erro ao registrar Nota Fiscal {nota.NumDocumento} " +
                                                 $"do Pedido: {nota.Pedido_Id} na Loja Virtual. " +

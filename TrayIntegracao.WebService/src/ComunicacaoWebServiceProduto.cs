@@ -237,7 +237,7 @@ namespace TrayIntegracao.WebService
                     // The reply must carry "code". A missing key throws KeyNotFoundException,
                     // which the outer catch turns into an ApplicationException.
                     int.TryParse(produtoResp["code"].ToString(), out var codigo);
-                    if (codigo != 201)
+                    if (codigo != (int) HttpStatusCode.Created)
                     {
                         var erroMsgLog  = $"Erro ao cadastrar Dados do Produto {produto.Codigo}. " +
                                     $"Código: {produtoResp["code"]} - Mensagem {produtoResp["message"].ToString()}";
@@ -323,7 +323,7 @@ namespace TrayIntegracao.WebService
                 var produtoResp = MetodoPutDaAPI(url, str, out codigoResultado);
                 // A 401 gets a fresh access key from ChecarValidadeChaveAcessoAPI and a single
                 // retry with the same body.
-                if (codigoResultado == 401)
+                if (codigoResultado == (int) HttpStatusCode.Unauthorized)
                 {
                     //Garante que vai renovar o token se der erro lá na frente, garantindo sempre que teremos o Token atualizado ao atualizar.
                     listaParametros = Geral.ChecarValidadeChaveAcessoAPI(configGeral);
@@ -345,7 +345,7 @@ namespace TrayIntegracao.WebService
                 {
                     int.TryParse(produtoResult["code"].ToString(), out int codigo);
                     // Success for an update is 200. For a create it is 201.
-                    if (codigo != 200)
+                    if (codigo != (int) HttpStatusCode.OK)
                     {
                         var erroMsgLog = $"Erro ao atualizar Dados do Produto {produto.Codigo}. " +
                                    $"Código: {produtoResult["code"]} - Mensagem {produtoResult["message"]}";
@@ -427,7 +427,7 @@ namespace TrayIntegracao.WebService
                 if (produtoResult != null)
                 {
                     int.TryParse(produtoResult["code"].ToString(), out codigo);
-                    if (codigo != 200)
+                    if (codigo != (int) HttpStatusCode.OK)
                     {
                         var erroMsgLog = $"Erro ao atualizar preço do produto {produto.Codigo}. " +
                                $"Código: {produtoResult["code"]} - Mensagem: {produtoResult["message"]}";
@@ -516,7 +516,7 @@ namespace TrayIntegracao.WebService
                 if (produtoResult != null)
                 {
                     int.TryParse(produtoResult["code"].ToString(), out int codigo);
-                    if (codigo != 200)
+                    if (codigo != (int) HttpStatusCode.OK)
                     {
                         var strErroMsgLog = $"Erro ao atualizar Dados da Promoção no Produto {item.CodProduto}. " +
                                          $"Erro: {produtoResult["code"]} - Mensagem: {produtoResult["message"].ToString()}";
