@@ -324,7 +324,6 @@ namespace TrayIntegracao.Apresentacao
         {
             this.LimparCampos();
             this.HabilitarCampos(true);
-            this.fl_alteracoes = false;
             this.TxtNome.Focus();
         }
 
@@ -481,7 +480,7 @@ namespace TrayIntegracao.Apresentacao
             try
             {
                 // The in-memory entries are encrypted in place for the file and decrypted again
-                // after it is written, so the fields go on showing plain values.
+                // after it is written (or fails), so the fields go on showing plain values.
                 this.CriptografarLista(true);
 
                 // These values are read at load and written back unchanged, so saving from this
@@ -502,6 +501,8 @@ namespace TrayIntegracao.Apresentacao
             }
             catch (Exception ex)
             {
+                // A failed write leaves the entries decrypted too.
+                this.CriptografarLista(false);
                 MessageBox.Show(ex.Message, "ERRO", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
         }

@@ -57,6 +57,10 @@ namespace TrayIntegracao.Tests
                 Tela.Campo<TextBox>(tela, "TxtBaseDados").Text = "/var/lib/erp.fdb";
                 Tela.Campo<TextBox>(tela, "TxtUsuario").Text = "INTEGRACAO";
                 Tela.Campo<Button>(tela, "BtnConfirmar").PerformClick();
+                // A new one begun and cancelled keeps the confirmed one pending
+                Tela.Campo<Button>(tela, "BtnNovo").PerformClick();
+                Tela.Campo<Button>(tela, "BtnCancelar").PerformClick();
+                Assert.True(Tela.Campo<Button>(tela, "BtnSalvar").Enabled);
                 Tela.Campo<Button>(tela, "BtnSalvar").PerformClick();
                 Tela.Campo<Button>(tela, "BtnAlterar").PerformClick();
                 Assert.Equal("/var/lib/erp.fdb", Tela.Campo<TextBox>(tela, "TxtBaseDados").Text);
