@@ -401,6 +401,10 @@ namespace TrayIntegracao.Unificada
             {
                 foreach (var conexao in arrConexoes)
                 {
+                    // Parar cancels the run before the next connection.
+                    if (ctsender.CancellationPending)
+                        break;
+
                     if (string.IsNullOrEmpty(conexao.StringConnection))
                         continue;
 
@@ -466,6 +470,8 @@ namespace TrayIntegracao.Unificada
                     processador.IniciarProcessamento();
                 }
             }
+
+            e.Cancel = ctsender.CancellationPending;
         }
 
         private void BgWorker_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
@@ -476,7 +482,8 @@ namespace TrayIntegracao.Unificada
 
             LblProcessos.Text = "Aguardando próximo processamento...";
             PbProcessos.Value = 0;
-            temporizador.Enabled = true;
+            // A run stopped by Parar leaves the schedule off until Executar.
+            temporizador.Enabled = !e.Cancelled;
         }
 
         private void BgWorker_ProgressChanged(object sender, ProgressChangedEventArgs e)
@@ -494,7 +501,8 @@ namespace TrayIntegracao.Unificada
                 return;
 
             ExibirTela(true);
-            // Stops ticks during the run; RunWorkerCompleted turns the timer back on.
+            // Stops ticks during the run; RunWorkerCompleted turns the timer back on unless Parar
+            // cancelled the run.
             temporizador.Enabled = false;
 
             // A new worker is made for each run, so handlers are not added twice to one instance.
@@ -509,10 +517,11 @@ namespace TrayIntegracao.Unificada
         }
 
         /// <summary>
-        /// Resets the panel and buttons and stops the schedule until the next run completes.
+        /// Resets the panel and buttons, cancels the run and stops the schedule until Executar.
         /// </summary>
         private void PararProcesso()
         {
+            BgWorker?.CancelAsync();
             ExibirTela(false);
             BtnExecutar.Enabled = true;
             BtnParar.Enabled = false;

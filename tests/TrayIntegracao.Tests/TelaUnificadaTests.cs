@@ -117,6 +117,13 @@ namespace TrayIntegracao.Tests
 
                 Assert.True(Tela.Esperar(() => Tela.Campo<Label>(tela, "LblProcessos").Text == "Aguardando próximo processamento..."));
                 Tela.Campo<Button>(tela, "BtnParar").PerformClick();
+
+                // Parar during a run: the run ends and the schedule stays off
+                Tela.Campo<Button>(tela, "BtnExecutar").PerformClick();
+                Tela.Campo<Button>(tela, "BtnParar").PerformClick();
+                Assert.True(Tela.Esperar(() => !Tela.Campo<System.ComponentModel.BackgroundWorker>(tela, "BgWorker").IsBusy));
+                Tela.Processar();
+                Assert.False(Tela.Campo<Timer>(tela, "temporizador").Enabled);
             }
 
             Assert.Equal(1, Convert.ToInt32(banco.Valor("Select Count(*) from IntegracaoPedido Where NumeroPedidoOrigem = '9101'")));
