@@ -127,11 +127,13 @@ namespace TrayIntegracao.Apresentacao
                     case "Marcas":
                     case "MercadoLivre":
 
-                        // opcoesMarcadas counts the checked one-off query options. BtnExecutar
-                        // stays disabled while any of them is checked and becomes enabled again
-                        // only when the count returns to 0.
+                        // opcoesMarcadas counts the checked one-off query options, also one
+                        // checked while a process runs. BtnExecutar stays disabled while any of
+                        // them is checked and becomes enabled again only when the count returns
+                        // to 0.
                         if (radioButton.Checked)
                         {
+                            opcoesMarcadas++;
                             if (processador.ProcessoAtivo)
                             {
                                 MessageBox.Show("Interrompa a execução da tarefa atual para utilizar esta opção!", "Atenção!",
@@ -140,7 +142,6 @@ namespace TrayIntegracao.Apresentacao
                             else
                             {
                                 BtnExecutar.Enabled = false;
-                                opcoesMarcadas++;
                                 // Each query option gets a default sub-option the first time it is
                                 // checked, so ProcessarOpcoes always finds one radio button
                                 // selected in the group.

@@ -331,6 +331,12 @@ namespace TrayIntegracao.Tests
             using (var janela = new JanelaPrincipal())
             {
                 janela.Marcar();
+                // Ticked while a process runs, an option is refused; unticked later, it is counted off
+                janela.Processador.ProcessoAtivo = true;
+                janela.Campo<CheckBox>("ChkMarcas").Checked = true;
+                janela.Processador.ProcessoAtivo = false;
+                Assert.Contains("Interrompa a execução da tarefa atual", janela.Caixas.Todas);
+                janela.Campo<CheckBox>("ChkMarcas").Checked = false;
                 janela.Campo<CheckBox>("ChkStatusPed").Checked = true;
                 janela.Campo<RadioButton>("RbListagemSta").Checked = true;
                 janela.Campo<CheckBox>("ChkMarcas").Checked = true;
@@ -340,6 +346,9 @@ namespace TrayIntegracao.Tests
                 Assert.Equal(6, status.Rows.Count);
                 Assert.Equal("CANCELADO", status.Rows[5].Cells["ColStatus"].Value);
                 Assert.Equal("FERRAMENTAS OURO", Assert.Single(janela.Campo<DataGridView>("DgvListaCli").Rows.Cast<DataGridViewRow>()).Cells["brand"].Value);
+                janela.Campo<CheckBox>("ChkStatusPed").Checked = false;
+                janela.Campo<CheckBox>("ChkMarcas").Checked = false;
+                Assert.True(janela.Campo<Button>("BtnExecutar").Enabled);
             }
         }
 
