@@ -37,6 +37,21 @@ namespace TrayIntegracao.Tests
                 Assert.Equal(4113700, Convert.ToInt32(janela.Banco.Valor("Select C.CodIBGE from Entidades E join Cidades C on C.Codigo = E.CodCidadeEntrega Where E.NumCnpj = '12345678909'")));
                 // Her billing address is number 1500 of the street where she lives at 1000.
                 Assert.Equal("1500", janela.Banco.Valor("Select NumeroEnderecoCob from Entidades Where NumCnpj = '12345678909'"));
+
+                // An order of hers under an accented name updates her, written as a new customer is
+                var pedido = JObject.Parse(File.ReadAllText(Ambiente.Dados("loja.json")))["orders"][0];
+                pedido["id"] = "9201";
+                pedido["status"] = "CLIENTE ATUALIZADO";
+                pedido["Customer"]["name"] = "Maria José da Silva";
+                string arquivo = Path.GetTempFileName();
+                File.WriteAllText(arquivo, new JObject { ["orders"] = new JArray(pedido) }.ToString());
+                janela.Loja.Loja.Carregar(arquivo);
+                janela.Campo<ConfiguracoesAdicionaisCliente>("ConfigAddCli").AtualizarCliente = true;
+                janela.Campo<TextBox>("TxtStatusPed").Text = "CLIENTE ATUALIZADO";
+                janela.Marcar("ChkPedidos");
+                janela.Executar();
+
+                Assert.Equal("MARIA JOSE DA SILVA", janela.Banco.Valor("Select RazaoSocial from Entidades Where NumCnpj = '12345678909'"));
             }
         }
 

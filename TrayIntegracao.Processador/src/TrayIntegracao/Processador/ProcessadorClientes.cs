@@ -387,8 +387,8 @@ namespace TrayIntegracao.Processador
 
         /// <summary>
         /// Updates only fields whose new value is non-empty and differs, mostly ignoring case. A
-        /// blank value from the store therefore never erases ERP data. Any exception is swallowed
-        /// and the record is returned unsaved, possibly with some fields already changed.
+        /// blank value from the store therefore never erases ERP data. Any error is rethrown with
+        /// its message, so the record is never returned unsaved.
         /// </summary>
         public Entidades AtualizarDadosEntidade(Entidades ent, JSON.Order pedTray)
         {
@@ -417,8 +417,8 @@ namespace TrayIntegracao.Processador
                 {
                     if (!string.IsNullOrEmpty(cust.company_name))
                         novoNome = ObterDados(cust.company_name, 50);
-                    novoNome = Modelo.Geral.ConverterCaracteres(novoNome, true);
                 }
+                novoNome = Modelo.Geral.ConverterCaracteres(novoNome, true);
                 CustomerAddress cobranca = null;
                 CustomerAddress entrega = null;
                 var codCidFiscal = 0;
@@ -676,8 +676,9 @@ namespace TrayIntegracao.Processador
                 }
                 this.repositorioEntidades.AtualizarEntidade(ent);
             }
-            catch
+            catch (Exception ex)
             {
+                throw new Exception("Erro ao atualizar Entidade: " + ex.Message);
             }
             return ent;
         }
