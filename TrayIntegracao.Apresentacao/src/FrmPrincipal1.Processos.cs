@@ -94,11 +94,11 @@ namespace TrayIntegracao.Apresentacao
             catch (Exception e)
             {
                 // A key failure does not stop the method. The message goes to the product log, the
-                // stored key becomes an empty ChaveAcessoWebAPI, and the remaining tabs are still
-                // read, so true can still be returned.
+                // stored key is kept (an empty ChaveAcessoWebAPI where there was none), and the
+                // remaining tabs are still read, so true can still be returned.
                 var msg = "Erro ao gerar Chave de Acesso da API: " + e.Message;
                 this.LbxLogProdutos.Items.Add(msg);
-                Configuracao.ChaveAcesso = new ChaveAcessoWebAPI();
+                Configuracao.ChaveAcesso ??= new ChaveAcessoWebAPI();
             }
 
 

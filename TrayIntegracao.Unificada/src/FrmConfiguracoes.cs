@@ -280,9 +280,9 @@ namespace TrayIntegracao.Unificada
             catch (Exception er1)
             {
                 MessageBox.Show("Erro ao gerar Chave de acesso: " + er1.Message);
-                // On any failure the previous key is discarded and replaced with an empty
-                // ChaveAcessoWebAPI. Saving still continues with that empty key.
-                configGeral.ChaveAcesso = new ChaveAcessoWebAPI();
+                // On any failure the previous key is kept, or an empty ChaveAcessoWebAPI stands
+                // where there was none. Saving still continues.
+                configGeral.ChaveAcesso ??= new ChaveAcessoWebAPI();
             };
 
             configGeral.PosicaoTransacao = TxtPosicao.Text;
@@ -1129,10 +1129,10 @@ namespace TrayIntegracao.Unificada
             }
             catch (Exception er1)
             {
-                // The old key is dropped here as well, and the save goes on with an empty
-                // ChaveAcessoWebAPI.
+                // The stored key is kept here as well; an empty ChaveAcessoWebAPI stands only
+                // where there was none.
                 MessageBox.Show("Erro ao gerar Chave de Acesso da API: " + er1.Message);
-                configGeral.ChaveAcesso = new ChaveAcessoWebAPI();
+                configGeral.ChaveAcesso ??= new ChaveAcessoWebAPI();
             };
 
             configGeral.PosicaoTransacao = TxtPosicao.Text;

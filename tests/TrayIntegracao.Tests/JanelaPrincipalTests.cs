@@ -431,6 +431,23 @@ namespace TrayIntegracao.Tests
         }
 
         [Fact]
+        public void SalvarKeepsTheStoredKeyWhenTheStoreIsOutOfReach()
+        {
+            using (var janela = new JanelaPrincipal())
+            {
+                var chave = janela.Campo<ConfiguracaoGeral>("Configuracao").ChaveAcesso;
+                chave.Date_Expiration_Access_Token = DateTime.Now.AddMinutes(-1);
+                janela.Campo<TextBox>("TxtUrlApi").Text = "http://127.0.0.1:" + LojaTray.PortaLivre() + "/web_api";
+                janela.Campo<Button>("BtnSalvar").PerformClick();
+
+                Assert.Contains("Erro ao gerar Chave de Acesso da API", janela.LogProdutos);
+                Configuracoes.CodPlataforma = 1;
+                var salva = ConfiguracaoGeral.ObterConfiguracaoDoXml(new Repositorio.RepositorioFiltro(janela.Banco.Banco()).ObterFiltroConfiguracao().Registro);
+                Assert.Equal(chave.Refresh_Token, salva.ChaveAcesso.Refresh_Token);
+            }
+        }
+
+        [Fact]
         public void FecharSavesTheLastConnectionAndPlatformEncrypted()
         {
             using (var janela = new JanelaPrincipal())

@@ -92,6 +92,26 @@ namespace TrayIntegracao.Tests
             var salva = ConfiguracaoSalva();
             Assert.Equal("depois@loja.example", salva.Emails);
             Assert.False(string.IsNullOrEmpty(salva.ChaveAcesso.Access_Token));
+
+            // Saved again with its access expired while the store is out of reach: the key stays
+            salva.ChaveAcesso.Date_Expiration_Access_Token = DateTime.Now.AddMinutes(-1);
+            salva.URLApi = "http://127.0.0.1:" + LojaTray.PortaLivre() + "/web_api";
+            SalvarConfiguracao(salva);
+            using (var caixas = new CaixasDeMensagem())
+            using (var tela = new FrmUnificado())
+            {
+                tela.Show();
+                Tela.Campo<ListBox>(tela, "LbxConexoes").SelectedIndex = 0;
+                Tela.QuandoAbrir<FrmConfiguracoes>(configuracoes =>
+                {
+                    Tela.Campo<Button>(configuracoes, "BtnSalvar").PerformClick();
+                    configuracoes.Close();
+                });
+                Tela.Campo<Button>(tela, "BtnVerConfig").PerformClick();
+
+                Assert.Contains("Erro ao gerar Chave de Acesso da API", caixas.Todas);
+            }
+            Assert.Equal(salva.ChaveAcesso.Refresh_Token, ConfiguracaoSalva().ChaveAcesso.Refresh_Token);
         }
 
         [Fact]
