@@ -267,8 +267,8 @@ namespace TrayIntegracao.Repositorio.Repositorios
                 pesoBruto = 1;
 
             // When not limited to the main product, price and stock can come from the similarity
-            // group. The lot check runs last, so for a lot product the lot quantity replaces both
-            // own and similar stock.
+            // group. The lot check runs last, whatever SomenteProdutoPrincipal says, so for a lot
+            // product the lot quantity replaces both own and similar stock.
             if(!ConfiguracaoGeral.ConfigProduto.SomenteProdutoPrincipal)
             {
                 if (precoMaximo > precoVenda)
@@ -276,10 +276,10 @@ namespace TrayIntegracao.Repositorio.Repositorios
 
                 if (quantEstSimilar > quantEstProduto)
                     quantEstProduto = quantEstSimilar;
-
-                if (ehLote > 0)
-                    quantEstProduto = quantEstLote;
             }
+
+            if (ehLote > 0)
+                quantEstProduto = quantEstLote;
 
             //Calcula o valor com o ajuste de preço configurado na integração e/ou cadastro de produto
             if (ajustePrecoProd != 0)
