@@ -47,6 +47,28 @@ namespace TrayIntegracao.Tests
             new RepositorioFiltro(banco.Banco()).SalvarFiltro(new Filtro { Programa = "1", Registro = config.ToXmlString() });
         }
 
+        /// <summary>
+        /// Opens the first connection's configuration from the unified screen, lets editar change
+        /// it, saves and closes it; returns the messages shown meanwhile.
+        /// </summary>
+        private static string SalvarPelaTela(Action<FrmConfiguracoes> editar)
+        {
+            using (var caixas = new CaixasDeMensagem())
+            using (var tela = new FrmUnificado())
+            {
+                tela.Show();
+                Tela.Campo<ListBox>(tela, "LbxConexoes").SelectedIndex = 0;
+                Tela.QuandoAbrir<FrmConfiguracoes>(configuracoes =>
+                {
+                    editar(configuracoes);
+                    Tela.Campo<Button>(configuracoes, "BtnSalvar").PerformClick();
+                    configuracoes.Close();
+                });
+                Tela.Campo<Button>(tela, "BtnVerConfig").PerformClick();
+                return caixas.Todas;
+            }
+        }
+
         [Fact]
         public void SelectedConnectionIsShownDecrypted()
         {
@@ -72,22 +94,11 @@ namespace TrayIntegracao.Tests
             config.URLApi = LojaTray.Servidor.UrlApi;
             SalvarConfiguracao(config);
 
-            using (var caixas = new CaixasDeMensagem())
-            using (var tela = new FrmUnificado())
+            Assert.Equal("", SalvarPelaTela(configuracoes =>
             {
-                tela.Show();
-                Tela.Campo<ListBox>(tela, "LbxConexoes").SelectedIndex = 0;
-                Tela.QuandoAbrir<FrmConfiguracoes>(configuracoes =>
-                {
-                    Assert.Equal("antes@loja.example", Tela.Campo<TextBox>(configuracoes, "TxtEmail").Text);
-                    Tela.Campo<TextBox>(configuracoes, "TxtEmail").Text = "depois@loja.example";
-                    Tela.Campo<Button>(configuracoes, "BtnSalvar").PerformClick();
-                    configuracoes.Close();
-                });
-                Tela.Campo<Button>(tela, "BtnVerConfig").PerformClick();
-
-                Assert.Equal("", caixas.Todas);
-            }
+                Assert.Equal("antes@loja.example", Tela.Campo<TextBox>(configuracoes, "TxtEmail").Text);
+                Tela.Campo<TextBox>(configuracoes, "TxtEmail").Text = "depois@loja.example";
+            }));
 
             var salva = ConfiguracaoSalva();
             Assert.Equal("depois@loja.example", salva.Emails);
@@ -97,20 +108,7 @@ namespace TrayIntegracao.Tests
             salva.ChaveAcesso.Date_Expiration_Access_Token = DateTime.Now.AddMinutes(-1);
             salva.URLApi = "http://127.0.0.1:" + LojaTray.PortaLivre() + "/web_api";
             SalvarConfiguracao(salva);
-            using (var caixas = new CaixasDeMensagem())
-            using (var tela = new FrmUnificado())
-            {
-                tela.Show();
-                Tela.Campo<ListBox>(tela, "LbxConexoes").SelectedIndex = 0;
-                Tela.QuandoAbrir<FrmConfiguracoes>(configuracoes =>
-                {
-                    Tela.Campo<Button>(configuracoes, "BtnSalvar").PerformClick();
-                    configuracoes.Close();
-                });
-                Tela.Campo<Button>(tela, "BtnVerConfig").PerformClick();
-
-                Assert.Contains("Erro ao gerar Chave de Acesso da API", caixas.Todas);
-            }
+            Assert.Contains("Erro ao gerar Chave de Acesso da API", SalvarPelaTela(configuracoes => { }));
             Assert.Equal(salva.ChaveAcesso.Refresh_Token, ConfiguracaoSalva().ChaveAcesso.Refresh_Token);
         }
 
